@@ -133,9 +133,9 @@ public class Passages : MonoBehaviour
         {
             // Removes item 50 from the basket and shows message 64 only if the player holds it;
             // the passage opens either way.
-            if (master.gameObject.GetComponent<Panier>().inPanier(50))
+            if (master.transform.Find("PanelPanier").GetComponent<Panier>().inPanier(50))
             {
-                master.gameObject.GetComponent<Panier>().razPanier(50);
+                master.transform.Find("PanelPanier").GetComponent<Panier>().razPanier(50);
                 Affiche.message(64, gameObject);
             }
 
