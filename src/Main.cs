@@ -57,7 +57,7 @@ public class Main : MonoBehaviour
         }
         if (PlayerPrefs.HasKey("Sons"))
         {
-            transform.Find("AudioMusic");
+            transform.Find("AudioMusic").GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("Sons");
         }
     }
 
@@ -381,7 +381,7 @@ public class Main : MonoBehaviour
 
         if (PlayerPrefs.HasKey("Sons"))
         {
-            transform.Find("AudioMusic");
+            transform.Find("AudioMusic").GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("Sons");
         }
         fond.gameObject.SetActive(false);
     }

@@ -123,11 +123,10 @@ public class Statues : MonoBehaviour
             PlayerPrefs.SetInt("Mortier", 1);
             // The mason bucket is animated toward the basket before the basket contents change.
             master.getSceneEnCours().Find("ImageSeauMaçon").gameObject.GetComponent<moveToPanier>().launchMove = true;
-            // The cleared ids are 101, 102, 118 and 40, which do not match the checked set: 121 is
-            // left in place and 118 is cleared.
+            // The four checked items, 121, 101, 102 and 40, are taken.
             panier.razPanier(101);
             panier.razPanier(102);
-            panier.razPanier(118);
+            panier.razPanier(121);
             panier.razPanier(40);
             panier.setInPanier(119);
             panier.showWaitPanier();

@@ -47,7 +47,7 @@ public class Vase : MonoBehaviour
             {
            
             // On verifie si l'objet est dans le panier.
-            if (cut.Length > 3) 
+            if (cut.Length > 2) 
             {
                 for (int x = 2; x < cut.Length; x++)
                 {
