@@ -1,0 +1,77 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// What every test starts from: cleared PlayerPrefs, its own persistentDataPath, and the example's
+/// scenes, driven by the stand-in's frame tick.
+/// </summary>
+public abstract class Partie
+{
+    protected const float Frame = 1f / 60;
+    protected static Transform canvas { get { return GameObject.Find("Canvas").transform; } }
+
+    protected Partie()
+    {
+        PlayerPrefs.DeleteAll();
+        Screen.width = 1920;
+        Screen.height = 1080;
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Scenes.Enregistrer();
+    }
+
+    protected static Transform Charger(string scene)
+    {
+        SceneManager.LoadSceneAsync(scene);
+        Engine.Tick(Frame);
+        return canvas;
+    }
+
+    // A chapter, after the menu has run Preferences.init.
+    protected static Transform Chapitre(string scene)
+    {
+        Preferences.init();
+        return Charger(scene);
+    }
+
+    protected static void Attendre(float secondes)
+    {
+        for (float t = 0; t < secondes; t += Frame)
+        {
+            Engine.Tick(Frame);
+        }
+    }
+
+    protected static GameObject Objet(Transform parent, string nom, float x, float y)
+    {
+        GameObject g = new GameObject(nom);
+        g.transform.SetParent(parent);
+        g.transform.position = new Vector3(x, y, 0);
+        return g;
+    }
+
+    protected T Sur<T>() { return canvas.GetComponent<T>(); }
+    protected Panier Panier { get { return canvas.Find("PanelPanier").GetComponent<Panier>(); } }
+    protected Transform Ici(string nom) { return Sur<Master>().getSceneEnCours().Find(nom); }
+    protected static string Toast { get { return SSTools.message; } }
+
+    // Picks the items up and selects them, as the player does in the basket.
+    protected void Tenir(params int[] ids)
+    {
+        foreach (int id in ids)
+        {
+            Panier.getObject(id.ToString());
+            for (int i = 1; i < 5; i++)
+            {
+                if (PlayerPrefs.GetInt("objet" + i) == id && PlayerPrefs.GetInt("objet" + i + "Select") == 0)
+                {
+                    Panier.selectObjet(i);
+                }
+            }
+        }
+    }
+}
