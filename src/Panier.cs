@@ -65,12 +65,18 @@ public class Panier : MonoBehaviour
         return !inPanier(0);
     }
 
+    // Statues and Pieces empty a slot without clearing its flag: only a slot holding an item counts.
+    bool slotSelect(int i)
+    {
+        return PlayerPrefs.GetInt("objet" + i) != 0 && PlayerPrefs.GetInt("objet" + i + "Select") == 1;
+    }
+
     public int nbSelectInPanier()
     {
         int nb = 0;
         for (int i = 1; i < 5; i++)
         {
-            if (PlayerPrefs.GetInt("objet" + i + "Select") == 1)
+            if (slotSelect(i))
             {
                 nb++;
             }
@@ -99,7 +105,7 @@ public class Panier : MonoBehaviour
         {
             Image image = transform.Find("Objet" + i).GetComponent<Image>();
             image.sprite = Resources.Load<Sprite>(PlayerPrefs.GetInt("objet" + i).ToString());
-            image.color = PlayerPrefs.GetInt("objet" + i + "Select") == 1 ? Color.grey : Color.white;
+            image.color = slotSelect(i) ? Color.grey : Color.white;
         }
     }
 

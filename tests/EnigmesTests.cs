@@ -8,10 +8,10 @@ using Xunit;
 
 public class EnigmesTests : Partie
 {
-    static Transform Chapitre(string scene, string place)
+    static void Chapitre(string scene, string place)
     {
         PlayerPrefs.SetString("SceneEnCours", place);
-        return Chapitre(scene);
+        Chapitre(scene);
     }
 
     string Sprite(string nom) { return Ici(nom).GetComponent<Image>().sprite.name; }
@@ -226,6 +226,7 @@ public class EnigmesTests : Partie
             statues.getStatue(slots[i] + "/" + (77 + i));
             Assert.Equal((77 + i).ToString(), Sprite(slots[i]));
             Assert.False(Panier.inPanier(77 + i));
+            Assert.Equal(0, Panier.nbSelectInPanier());
         }
         statues.getStatue("ImageStatueDiane/77");
         Assert.Equal("Une statue est déjà en place ici.", Toast);

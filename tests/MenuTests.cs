@@ -173,24 +173,24 @@ public class MenuTests : Partie
         Assert.Contains("https://www.music-studio.example", sortie.ToString());
     }
 
+    static void CurseurSuitLeBouton(Texture2D main, Texture2D clic)
+    {
+        Assert.Same(main, Cursor.current);
+        Input.SetMouseButton(true);
+        Engine.Tick(Frame);
+        Assert.Same(clic, Cursor.current);
+        Input.SetMouseButton(false);
+        Engine.Tick(Frame);
+        Assert.Same(main, Cursor.current);
+    }
+
     [Fact]
     public void CursorIsAClickHandWhileTheButtonIsDown()
     {
         Main main = Menu();
-        Assert.Same(main.cursorHand, Cursor.current);
-        Input.SetMouseButton(true);
-        Engine.Tick(Frame);
-        Assert.Same(main.cursorClic, Cursor.current);
-        Input.SetMouseButton(false);
-        Engine.Tick(Frame);
-        Assert.Same(main.cursorHand, Cursor.current);
+        CurseurSuitLeBouton(main.cursorHand, main.cursorClic);
         Charger("Carte");
         carte carte = canvas.Find("View/Carte").GetComponent<carte>();
-        Input.SetMouseButton(true);
-        Engine.Tick(Frame);
-        Assert.Same(carte.cursorClic, Cursor.current);
-        Input.SetMouseButton(false);
-        Engine.Tick(Frame);
-        Assert.Same(carte.cursorHand, Cursor.current);
+        CurseurSuitLeBouton(carte.cursorHand, carte.cursorClic);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,7 +11,7 @@ using Xunit;
 /// What every test starts from: cleared PlayerPrefs, its own persistentDataPath, and the example's
 /// scenes, driven by the stand-in's frame tick.
 /// </summary>
-public abstract class Partie
+public abstract class Partie : IDisposable
 {
     protected const float Frame = 1f / 60;
     protected static Transform canvas { get { return GameObject.Find("Canvas").transform; } }
@@ -22,20 +23,26 @@ public abstract class Partie
         Screen.height = 1080;
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         Scenes.Enregistrer();
+        SceneManager.builders["Vide"] = () => { };
+        Charger("Vide");
     }
 
-    protected static Transform Charger(string scene)
+    public void Dispose()
+    {
+        Directory.Delete(Application.persistentDataPath, true);
+    }
+
+    protected static void Charger(string scene)
     {
         SceneManager.LoadSceneAsync(scene);
         Engine.Tick(Frame);
-        return canvas;
     }
 
     // A chapter, after the menu has run Preferences.init.
-    protected static Transform Chapitre(string scene)
+    protected static void Chapitre(string scene)
     {
         Preferences.init();
-        return Charger(scene);
+        Charger(scene);
     }
 
     protected static void Attendre(float secondes)
