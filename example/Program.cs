@@ -27,7 +27,7 @@ public static class Program
         PlayerPrefs.Load();
         Application.quitting += Quitter;
         Scenes.Enregistrer();
-        foreach (string nom in new[] { "Menu", "Carte" }.Concat(Scenes.Tableaux.Keys))
+        foreach (string nom in SceneManager.builders.Keys.ToList())
         {
             Action construire = SceneManager.builders[nom];
             SceneManager.builders[nom] = () => { Console.WriteLine("== scène " + nom + " =="); construire(); };
