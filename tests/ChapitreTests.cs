@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -45,8 +44,7 @@ public class ChapitreTests : Partie
         Tenir(19);
         master.deleteObjetInutile(19);
         Assert.False(Panier.inPanier(19));
-        ObjetsList saved = JsonUtility.FromJson<ObjetsList>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "objets.json")));
-        Assert.Equal("", saved.itemsObjets.Find(o => o.id == 19).scene);
+        Assert.Equal("", Sauve(19).scene);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -34,8 +33,7 @@ public class EnigmesTests : Partie
         Assert.True(Actif("Coffre1Ouvert"));
         Attendre(1.1f);
         Assert.False(Actif("Coffre1"));
-        ObjetsList saved = JsonUtility.FromJson<ObjetsList>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "objets.json")));
-        Assert.Equal("", saved.itemsObjets.Find(o => o.id == 124).scene);
+        Assert.Equal("", Sauve(124).scene);
 
         coffre.getObjectInCoffre("101/Coffre1Ouvert/Coffre1OuvertVide/Blason1");
         Assert.True(Panier.inPanier(101));
@@ -144,9 +142,8 @@ public class EnigmesTests : Partie
         ((IEndDragHandler)drag).OnEndDrag(new PointerEventData());
         Assert.False(Sur<Master>().isDragging);
         Assert.Equal(new Vector2(10, 5), objet.GetComponent<moveToPanier>().positionInitiale);
-        ObjetsList saved = JsonUtility.FromJson<ObjetsList>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "objets.json")));
-        Assert.Equal(970, saved.itemsObjets.Find(o => o.id == 38).posx);
-        Assert.Equal(545, saved.itemsObjets.Find(o => o.id == 38).posy);
+        Assert.Equal(970, Sauve(38).posx);
+        Assert.Equal(545, Sauve(38).posy);
     }
 
     [Fact]
@@ -454,8 +451,7 @@ public class EnigmesTests : Partie
         Assert.Equal(1, PlayerPrefs.GetInt("Four"));
         Assert.True(Joue("UIParticleFeu2"));
         Assert.Equal("Le four brûle.", Toast);
-        ObjetsList saved = JsonUtility.FromJson<ObjetsList>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "objets.json")));
-        Assert.Equal("Enfer_interieur_grotte", saved.itemsObjets.Find(o => o.id == 38).scene);
+        Assert.Equal("Enfer_interieur_grotte", Sauve(38).scene);
         four.GestionFour();
         Assert.Equal(Color.grey, Ici("ImageFagotBois").GetComponent<Image>().color);
         four.GestionFour();

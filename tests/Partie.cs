@@ -64,6 +64,13 @@ public abstract class Partie : IDisposable
     protected T Sur<T>() { return canvas.GetComponent<T>(); }
     protected Panier Panier { get { return canvas.Find("PanelPanier").GetComponent<Panier>(); } }
     protected Transform Ici(string nom) { return Sur<Master>().getSceneEnCours().Find(nom); }
+    // The objects as saved in persistentDataPath.
+    protected static Objet Sauve(int id)
+    {
+        string json = File.ReadAllText(Path.Combine(Application.persistentDataPath, "objets.json"));
+        return JsonUtility.FromJson<ObjetsList>(json).itemsObjets.Find(o => o.id == id);
+    }
+
     protected static string Toast { get { return SSTools.message; } }
 
     // Picks the items up and selects them, as the player does in the basket.
