@@ -14,11 +14,11 @@ public static class Scenes
     // Les tableaux de chaque chapitre, le premier étant l'entrée.
     public static readonly Dictionary<string, string[]> Tableaux = new Dictionary<string, string[]>
     {
-        { "Enfer", new[] { "Enfer_init", "Enfer_grotte", "Enfer_chapelle", "Enfer_bourse1" } },
-        { "Romain", new[] { "Romain_init" } },
-        { "Chapelle", new[] { "Chapelle_init", "Chapelle_tresor" } },
+        { "Enfer", new[] { "Enfer_init", "Enfer_portraits", "Enfer_grotte", "Enfer_interieur_grotte", "Enfer_chapelle", "Enfer_bourse1", "Enfer_mas_guerre", "Enfer_arbre_gauche", "Enfer_bois", "Enfer_ruine" } },
+        { "Romain", new[] { "Romain_init", "Romain_temple" } },
+        { "Chapelle", new[] { "Chapelle_init", "Chapelle_nef", "Chapelle_tresor" } },
         { "Prehistoire", new[] { "Prehistoire_init", "Prehistoire_fees" } },
-        { "Village", new[] { "Village_init" } },
+        { "Village", new[] { "Village_init", "Village_place" } },
     };
 
     public static void Enregistrer()
@@ -71,10 +71,11 @@ public static class Scenes
         Objet(parent, nom, 0, 0, actif).AddComponent<UIParticleSystem>();
     }
 
+    // The layout is made for a 1920x1080 screen; setSizeScreen maps it to another.
     static Transform Canvas()
     {
         GameObject canvas = new GameObject("Canvas");
-        canvas.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+        canvas.transform.position = new Vector3(960, 540, 0);
         canvas.AddComponent<Canvas>();
         return canvas.transform;
     }
@@ -134,8 +135,12 @@ public static class Scenes
         Image(canvas, "ImageVillage", "1", 600, 0);
         Image(canvas, "ImageIntro", "btn-intro", -300, 300);
         Image(canvas, "ImageAide", "btn-aide", 300, 300);
-        Objet(canvas, "Loading", 0, 0, false);
+        Transform chargement = Objet(canvas, "Loading", 0, 0, false).transform;
+        Image(chargement, "Roue", "roue").gameObject.AddComponent<SimpleLoading>();
+        Image(chargement, "Barre", "barre", 0, -150).gameObject.AddComponent<loadingbar>().speed = 1;
+        Image(chargement, "Couleurs", "couleurs", 0, -200).gameObject.AddComponent<loadingcolorful>().speed = 2;
         Objet(canvas, "AudioMusic").AddComponent<AudioSource>();
+        canvas.gameObject.AddComponent<setSizeScreen>();
     }
 
     static void Des(Transform tableau)
@@ -144,15 +149,19 @@ public static class Scenes
         Image(tableau, "ImageDes2", "89", 100, -200, true, false);
     }
 
+    static void Donnees(JsonReader json)
+    {
+        json.messagesAsset = Donnee("messages.json");
+        json.objetsAsset = Donnee("objets.json");
+        json.infosAsset = Donnee("infos.json");
+    }
+
     static void Chapitre(string nom)
     {
         Transform canvas = Canvas();
         GameObject g = canvas.gameObject;
         g.AddComponent<Master>();
-        JsonReader json = g.AddComponent<JsonReader>();
-        json.messagesAsset = Donnee("messages.json");
-        json.objetsAsset = Donnee("objets.json");
-        json.infosAsset = Donnee("infos.json");
+        Donnees(g.AddComponent<JsonReader>());
         g.AddComponent<Coffre>();
         g.AddComponent<Vase>();
         g.AddComponent<Clou>();
@@ -180,11 +189,29 @@ public static class Scenes
             fond.tag = "ImageFond";
             Remplir(fond.transform);
         }
+        g.AddComponent<setSizeScreen>();
     }
 
-    // What each place holds that the puzzles look up by name.
+    // A swap puzzle: its pieces, tagged, each at its place in rows of a given length; the puzzle
+    // keeps its own scale to the screen.
+    static T Puzzle<T>(Transform tableau, string nom, string tag, int nombre, int parLigne, float x, float y, float pas) where T : MonoBehaviour, new()
+    {
+        GameObject puzzle = Objet(tableau, nom, x, y);
+        T jeu = puzzle.AddComponent<T>();
+        for (int i = 0; i < nombre; i++)
+        {
+            Image(puzzle.transform, "Piece" + (i + 1), nom + "-" + (i + 1), pas * (i % parLigne), -pas * (i / parLigne)).tag = tag;
+        }
+        puzzle.AddComponent<setSizeScreen>();
+        return jeu;
+    }
+
+    // What each place holds that the puzzles look up by name; the items that lie there come from
+    // objets.json (Master places them).
     static void Remplir(Transform t)
     {
+        GameObject canvas = t.parent.gameObject;
+        GameObject panier = t.parent.Find("PanelPanier").gameObject;
         if (t.name.EndsWith("_init"))
         {
             Des(t);
@@ -213,33 +240,80 @@ public static class Scenes
                 for (int i = 1; i < 5; i++)
                 {
                     Image(t, "ImagePiece" + i, "0", -300 + 120 * i, 0).tag = "ImagePiece";
-                    Image(t, (69 + i).ToString(), (69 + i).ToString(), -300 + 120 * i, -300);
                 }
                 Image(t, "ImageSocleOuvert", "socle-ouvert", 0, 200, false);
                 Image(t, "ImageBourse1", "bourse", 400, -200);
+                break;
+            case "Enfer_mas_guerre":
+                Vole(t, "ImageSeauMaçon", "seau", -500, 300);
+                Image(t, "ImageCordeSeau", "corde-puits", -700, 300);
+                Vole(t, "ImageCordeSeau2", "40", -700, 300, true, false);
+                break;
+            case "Enfer_arbre_gauche":
+                Vole(t, "ImageGui", "127", 0, 300, true, false);
+                arbre arbre = Image(t, "ImageArbre", "arbre").gameObject.AddComponent<arbre>();
+                arbre.canvas = canvas;
+                arbre.panelPanier = panier;
+                break;
+            case "Enfer_bois":
+                Particules(t, "UIParticleFeuCamp");
+                Image(t, "Image_trepied", "129", 0, 0, true, false);
+                Image(t, "Image_chaudron", "74", 0, 0, true, false);
+                Vole(t, "Image_fiole", "128", 0, 0, true, false);
+                break;
+            case "Enfer_ruine":
+                Vole(t, "ImageFagotBois", "four", -300, 0);
+                Particules(t, "UIParticleFeu1");
+                Particules(t, "UIParticleFeu2");
+                Particules(t, "UIParticleFeu3");
+                Image(t, "ImageFabricationPate", "0", 300, 0);
                 break;
             case "Romain_init":
                 for (int i = 1; i < 5; i++)
                 {
                     Image(t, "Amphore" + i, "amphore", -600 + 200 * i, 0);
                     Vole(t, "Vitrail" + i, (60 + i).ToString(), -600 + 200 * i, 0, true, false);
+                    Image(t, "BasRelief" + i + "OK", "socle", -600 + 200 * i, -250);
                 }
-                foreach (string statue in new[] { "ImageStatueDiane", "ImageStatueLare", "ImageStatueMercure" })
+                string[] statues = { "ImageStatueDiane", "ImageStatueLare", "ImageStatueMercure" };
+                for (int i = 0; i < 3; i++)
                 {
-                    Image(t, statue, "portique");
+                    Image(t, statues[i], "portique", -300 + 300 * i, 250);
                 }
                 Image(t, "ImageBarriere", "barriere");
                 Image(t, "ImagePassageChapelle", "passage", 400, 0);
                 Particules(t, "UIParticlePassageChapelle", false);
                 break;
-            case "Chapelle_init":
-                foreach (string evangeliste in new[] { "Image_lion_st_marc", "Image_aigle_st_jean", "Image_taureau_st_luc", "Image_ange_st_matthieu" })
+            case "Romain_temple":
+                Image(t, "ImageCadran", "cadran", 0, 350).gameObject.AddComponent<rotation>().actif = true;
+                string[] vignettes = { "3080", "3060", "3070", "3050" };
+                for (int i = 0; i < 4; i++)
                 {
-                    Image(t, evangeliste, "0");
+                    EventPuzzleRomain jeu = Puzzle<EventPuzzleRomain>(t, "Puzzle" + (i + 1), "PieceBasRelief" + (i + 1), 4, 2, -750 + 400 * i, 100, 100);
+                    jeu.tag = "PieceBasRelief" + (i + 1);
+                    jeu.dimension = 4;
+                    jeu.vignette = vignettes[i];
+                    jeu.canvas = canvas.GetComponent<Canvas>();
+                    jeu.ObjetVignette = Image(t, vignettes[i], vignettes[i], -700 + 400 * i, -250, false);
+                    jeu.ObjetVignette.gameObject.AddComponent<moveToPanier>();
+                    jeu.audioOk = jeu.gameObject.AddComponent<AudioSource>();
+                    jeu.audioBad = jeu.audioOk;
+                }
+                break;
+            case "Chapelle_init":
+                string[] evangelistes = { "Image_lion_st_marc", "Image_aigle_st_jean", "Image_taureau_st_luc", "Image_ange_st_matthieu" };
+                for (int i = 0; i < 4; i++)
+                {
+                    Image(t, evangelistes[i], "0", -450 + 300 * i, 300);
                 }
                 Particules(t, "UIParticleEffectBullesOcculus");
                 Image(t, "ImagePassagePrehistoire", "passage", 400, 0);
                 Particules(t, "UIParticlePassagePrehistoire", false);
+                break;
+            case "Chapelle_nef":
+                EventPuzzle puzzle = Puzzle<EventPuzzle>(t, "Puzzle", "PieceOfPuzzle", 20, 5, -400, 300, 200);
+                puzzle.audioOk = puzzle.gameObject.AddComponent<AudioSource>();
+                puzzle.audioBad = puzzle.audioOk;
                 break;
             case "Chapelle_tresor":
                 for (int i = 1; i < 5; i++)
@@ -247,28 +321,17 @@ public static class Scenes
                     Image(t, "Coffre" + i, "coffre", -600 + 200 * i, 0);
                     Image(t, "Coffre" + i + "Ouvert", "coffre-ouvert", -600 + 200 * i, 0, false);
                     Image(t, "Coffre" + i + "OuvertVide", "coffre-vide", -600 + 200 * i, 0, false);
-                    Vole(t, "Blason" + i, "blason" + i, -600 + 200 * i, 0, false);
+                    Vole(t, "Blason" + i, (110 + i).ToString(), -600 + 200 * i, 0, false);
                 }
-                foreach (string socle in new[] { "ImageSocleCouronne", "ImageSocleBlason1", "ImageSocleBlason2", "ImageSocleBlason3", "ImageSocleBlason4", "ImageSocleBlason5" })
+                string[] socles = { "ImageSocleCouronne", "ImageSocleBlason1", "ImageSocleBlason2", "ImageSocleBlason3", "ImageSocleBlason4", "ImageSocleBlason5" };
+                for (int i = 0; i < 6; i++)
                 {
-                    Image(t, socle, "socle");
+                    Image(t, socles[i], "socle", -625 + 250 * i, -250);
                 }
                 Vole(t, "ImageEpeeBalthazar", "130", 0, 200, false);
                 break;
             case "Prehistoire_init":
-                Vole(t, "ImageFagotBois", "0", -300, 0);
-                Particules(t, "UIParticleFeu1");
-                Particules(t, "UIParticleFeu2");
-                Particules(t, "UIParticleFeu3");
-                Image(t, "ImageFabricationPate", "0", 300, 0);
-                Vole(t, "ImagePailleEnFeu", "86", 0, 300);
-                Particules(t, "UIParticleFeuCamp");
-                Image(t, "Image_trepied", "129", 500, 300, true, false);
-                Image(t, "Image_chaudron", "74", 500, 300, true, false);
-                Vole(t, "Image_fiole", "128", 500, 300, true, false);
-                Vole(t, "ImageSeauMaçon", "seau", -500, 300);
-                Image(t, "ImageCordeSeau", "corde-puits", -700, 300);
-                Vole(t, "ImageCordeSeau2", "40", -700, 300, true, false);
+                Vole(t, "ImagePailleEnFeu", "foyer", 0, 300);
                 for (int i = 1; i < 7; i++)
                 {
                     Texte(t, "Num" + i, "0");
@@ -280,6 +343,25 @@ public static class Scenes
                 Image(t, "ImagePassageVillage", "passage", 400, 0, false);
                 Particules(t, "UIParticlePassageVillage", false);
                 break;
+            case "Village_init":
+                Image(t, "ImageCorde", "corde", -300, 0);
+                catapulte bras = Image(t, "ImageBras", "bras", -400, 0).gameObject.AddComponent<catapulte>();
+                bras.canvas = canvas;
+                bras.panelPanier = panier;
+                bras.boulet = Image(t, "Boulet", "0", -300, 50).gameObject;
+                bras.boulet.tag = "ImageBoulet";
+                bras.boulet.AddComponent<boulet>();
+                break;
+            case "Village_place":
+                Image pigeon = Image(t, "ImagePigeon", "pigeon", 540, 260);
+                pigeon.gameObject.AddComponent<Animator>();
+                RandomTraverser vol = pigeon.gameObject.AddComponent<RandomTraverser>();
+                vol.canvas = canvas;
+                vol.sens = 1;
+                vol.speed = 5;
+                Image(t, "ImagePlume", "plume", 0, 0, true, false).gameObject.AddComponent<plume>().speed = 400;
+                Image(t, "ImageFinPlume", "sol", -460, -340);
+                break;
         }
     }
 
@@ -289,12 +371,15 @@ public static class Scenes
         Transform vue = Objet(canvas, "View").transform;
         ((RectTransform)vue).sizeDelta = new Vector2(Screen.width, Screen.height);
         carte carte = Objet(vue, "Carte").AddComponent<carte>();
+        carte.gameObject.AddComponent<JsonReader>().messagesAsset = Donnee("messages.json");
         carte.view = vue.gameObject;
         carte.scrollH = Objet(canvas, "ScrollbarH").AddComponent<Scrollbar>().gameObject;
         carte.scrollV = Objet(canvas, "ScrollbarV").AddComponent<Scrollbar>().gameObject;
         carte.cursorHand = new Texture2D { name = "main" };
         carte.cursorClic = new Texture2D { name = "main-clic" };
-        Objet(canvas, "Loading", 0, 0, false);
+        Transform chargement = Objet(canvas, "Loading", 0, 0, false).transform;
+        Image(chargement, "Pas", "roue").gameObject.AddComponent<simplerotate>().rotateSpeed = 10;
+        Image(chargement, "Roue", "roue", 0, -150).gameObject.AddComponent<rotatetotate>();
         Image(carte.transform, "Cadre", "cadre");
 
         int ligne = 0;
@@ -303,7 +388,7 @@ public static class Scenes
             GameObject entree = null;
             for (int i = 0; i < tableaux.Length; i++)
             {
-                Image image = Image(carte.transform, tableaux[i], tableaux[i], -600 + 300 * i, 400 - 200 * ligne);
+                Image image = Image(carte.transform, tableaux[i], tableaux[i], -600 + 150 * i, 400 - 200 * ligne);
                 image.tag = "Vignette";
                 // Each place links to its chapter's entry.
                 image.gameObject.AddComponent<Vignette>().Destinations = entree == null ? null : new[] { entree };

@@ -36,6 +36,37 @@ public class Master : MonoBehaviour
         ChangeImage(scene);
     }
 
+    // Start waits a frame: every Start has run then, so the JsonReader has loaded the objects.
+    IEnumerator Start()
+    {
+        yield return null;
+        foreach (Objet objet in GetComponent<JsonReader>().objets.itemsObjets)
+        {
+            Transform tableau = string.IsNullOrEmpty(objet.scene) ? null : transform.Find(objet.scene);
+            if (!objet.trouve && tableau)
+            {
+                placeObjet(objet, tableau);
+            }
+        }
+    }
+
+    // Pose un objet trouvable dans son tableau : une image nommée par son id, que son clic met au panier.
+    void placeObjet(Objet objet, Transform tableau)
+    {
+        GameObject image = new GameObject(objet.id.ToString());
+        image.AddComponent<Image>().sprite = Resources.Load<Sprite>(objet.id.ToString());
+        image.tag = "ImageObjet";
+        image.transform.SetParent(tableau);
+        image.transform.position = new Vector3(objet.posx, objet.posy, 0);
+        image.transform.rotation = Quaternion.Euler(0, 0, objet.angle);
+        image.GetComponent<RectTransform>().sizeDelta = new Vector2(objet.width, objet.height);
+        image.AddComponent<moveToPanier>();
+        if (objet.draggable)
+        {
+            image.AddComponent<Draggable>();
+        }
+    }
+
     public Transform getSceneEnCours()
     {
         return sceneEnCours;

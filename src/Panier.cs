@@ -1,4 +1,5 @@
 using System.Collections;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -85,12 +86,27 @@ public class Panier : MonoBehaviour
     }
 
     /// <summary>
-    /// A scene item taken into the basket; a full basket refuses it with message 9.
+    /// A scene item taken into the basket: saved as found in objets.json, its image in the current
+    /// place flies to the basket, which is redrawn after the flight. A full basket refuses it with
+    /// message 9.
     /// </summary>
     public bool getObject(string id)
     {
         if (setInPanier(int.Parse(id)))
         {
+            JsonReader jsonReader = transform.parent.GetComponent<JsonReader>();
+            Objet objet = jsonReader.objets.itemsObjets.Find(x => x.id == int.Parse(id));
+            if (objet != null)
+            {
+                objet.trouve = true;
+                File.WriteAllText(Path.Combine(Application.persistentDataPath, "objets.json"), JsonUtility.ToJson(jsonReader.objets, true));
+            }
+            Transform image = transform.parent.GetComponent<Master>().getSceneEnCours().Find(id);
+            if (image)
+            {
+                image.GetComponent<moveToPanier>().launchMove = true;
+            }
+            showWaitPanier();
             return true;
         }
         Affiche.message(9, transform.parent.gameObject);

@@ -170,11 +170,12 @@ namespace UnityEngine
         }
     }
 
+    // As a Unity player does, the log goes to Player.log in persistentDataPath, not to the screen.
     public static class Debug
     {
         public static void Log(object message)
         {
-            Console.WriteLine(message);
+            System.IO.File.AppendAllText(System.IO.Path.Combine(Application.persistentDataPath, "Player.log"), message + Environment.NewLine);
         }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the frame loop that a host drives. Each tick sets Time, loads a
 // scene asked for earlier, calls Awake then Start on the components added since (once their object
-// is active), Update on the active ones, and resumes the coroutines that are due.
+// is active; a Start that is a coroutine runs as one), Update on the active ones, and resumes the
+// coroutines that are due.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,11 +27,16 @@ namespace UnityEngine
             demarres.RemoveAll(m => !m);
             coroutines.RemoveAll(c => !c.proprietaire);
 
-            List<MonoBehaviour> prets = aReveiller.FindAll(m => m.gameObject.activeInHierarchy);
-            aReveiller.RemoveAll(m => prets.Contains(m));
-            foreach (MonoBehaviour m in prets)
+            // An object that an earlier Awake hides waits until it is shown again.
+            List<MonoBehaviour> prets = new List<MonoBehaviour>();
+            foreach (MonoBehaviour m in aReveiller.ToArray())
             {
-                Appeler(m, "Awake");
+                if (m.gameObject.activeInHierarchy)
+                {
+                    aReveiller.Remove(m);
+                    prets.Add(m);
+                    Appeler(m, "Awake");
+                }
             }
             foreach (MonoBehaviour m in prets)
             {
@@ -69,7 +75,7 @@ namespace UnityEngine
             MethodInfo info = m.GetType().GetMethod(methode, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
             if (info != null && m)
             {
-                Proteger(() => { info.Invoke(m, null); return false; });
+                Proteger(() => { if (info.Invoke(m, null) is IEnumerator routine) m.StartCoroutine(routine); return false; });
             }
         }
 

@@ -18,6 +18,6 @@ public static class SSTools
     {
         texte = msg;
         fin = UnityEngine.Time.time + (int)time;
-        Debug.Log("[toast] " + msg);
+        System.Console.WriteLine("[toast] " + msg);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: SceneManager. Scenes are not files here: the host registers, for
-// each scene name, the code that builds it, and a load runs it on the next tick.
+// each scene name, the code that builds it, and a load runs it once half a second has passed, as an
+// asynchronous load takes a while and the loading panels show meanwhile.
 using System;
 using System.Collections.Generic;
 
@@ -19,7 +20,9 @@ namespace UnityEngine.SceneManagement
     {
         public static Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static Scene active;
+        const float Duree = 0.5f;
         static string aCharger;
+        static float debut;
         static AsyncOperation operation;
 
         public static Scene GetActiveScene() { return active; }
@@ -27,6 +30,7 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             aCharger = sceneName;
+            debut = Time.time;
             operation = new AsyncOperation();
             return operation;
         }
@@ -35,7 +39,7 @@ namespace UnityEngine.SceneManagement
         // is built.
         internal static void Charger()
         {
-            if (aCharger == null)
+            if (aCharger == null || Time.time < debut + Duree)
             {
                 return;
             }

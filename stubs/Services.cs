@@ -53,7 +53,7 @@ namespace UnityEngine
         public static string version { get { return "0.4"; } }
         public static event Action quitting;
 
-        public static void OpenURL(string url) { Debug.Log("URL: " + url); }
+        public static void OpenURL(string url) { Console.WriteLine("URL: " + url); }
         public static void Quit() { quitting?.Invoke(); }
     }
 
@@ -96,10 +96,19 @@ namespace UnityEngine
 
     public enum CursorMode { Auto, ForceSoftware }
 
+    // The cursor on screen; a change is printed.
     public static class Cursor
     {
         public static Texture2D current { get; private set; }
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { current = texture; }
+
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
+        {
+            if (texture != current)
+            {
+                Console.WriteLine("[cursor] " + texture.name);
+            }
+            current = texture;
+        }
     }
 
     public class Sprite : Object { }

@@ -1,29 +1,17 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class AnimationsTests : Partie
 {
-    Transform Place { get { return Sur<Master>().getSceneEnCours(); } }
-
-    GameObject Image(string nom, float x, float y)
-    {
-        GameObject g = Objet(Place, nom, x, y);
-        g.AddComponent<Image>();
-        return g;
-    }
-
     [Fact]
     public void TreeSpinsThenGivesTheMistletoeOnce()
     {
-        Chapitre("Enfer");
-        GameObject gui = Image("ImageGui", 500, 500);
-        gui.GetComponent<Image>().enabled = false;
-        gui.AddComponent<moveToPanier>();
-        arbre arbre = Image("ImageArbre", 500, 500).AddComponent<arbre>();
-        arbre.canvas = canvas.gameObject;
-        arbre.panelPanier = canvas.Find("PanelPanier").gameObject;
+        Chapitre("Enfer", "Enfer_arbre_gauche");
+        Transform gui = Ici("ImageGui");
+        arbre arbre = Ici("ImageArbre").GetComponent<arbre>();
         Tenir(126, 17);
         arbre.launchRotate = true;
         Attendre(1.5f);
@@ -38,32 +26,29 @@ public class AnimationsTests : Partie
         Attendre(0.5f);
         Assert.False(Panier.inPanier(127));
         Assert.False(gui.GetComponent<moveToPanier>().launchMove);
+        Assert.False(gui.GetComponent<Image>().enabled);
     }
 
     [Fact]
-    public void CatapultCutWithTheSwordThrowsTheBallOnce()
+    public void CatapultLoadedWithItsBallAndCutWithTheSwordThrowsItOnce()
     {
-        Chapitre("Enfer");
-        Image corde = Image("ImageCorde", 900, 500).GetComponent<Image>();
-        catapulte bras = Image("ImageBras", 900, 500).AddComponent<catapulte>();
-        GameObject boulet = Image("ImageBoulet", 1000, 520);
-        boulet.AddComponent<boulet>();
-        bras.canvas = canvas.gameObject;
-        bras.panelPanier = canvas.Find("PanelPanier").gameObject;
-        bras.boulet = boulet;
-        Engine.Tick(Frame);
+        Chapitre("Village");
+        catapulte bras = Ici("ImageBras").GetComponent<catapulte>();
+        Transform boulet = Ici("Boulet");
         bras.coupeCorde();
         Assert.Equal("La catapulte n'a pas de boulet.", Toast);
-        PlayerPrefs.SetString("Boulet", "1");
+        Tenir(125);
+        Sur<Statues>().getStatue("Boulet/125");
+        Assert.Equal("125", boulet.GetComponent<Image>().sprite.name);
         bras.coupeCorde();
         Assert.Equal("Il faut une lame pour couper la corde.", Toast);
         Tenir(130);
         bras.coupeCorde();
-        Assert.False(corde.enabled);
+        Assert.False(Ici("ImageCorde").GetComponent<Image>().enabled);
         Attendre(0.2f);
-        Assert.Same(bras.transform, boulet.transform.parent);
+        Assert.Same(bras.transform, boulet.parent);
         Attendre(0.3f);
-        Assert.Same(Place, boulet.transform.parent);
+        Assert.Same(Sur<Master>().getSceneEnCours(), boulet.parent);
         Assert.True(boulet.GetComponent<boulet>().send);
         Attendre(2);
         Assert.False(boulet.GetComponent<boulet>().send);
@@ -78,21 +63,15 @@ public class AnimationsTests : Partie
     [Fact]
     public void PigeonCrossesAndDropsTheFeather()
     {
-        Chapitre("Enfer");
-        GameObject pigeon = Image("ImagePigeon", 1500, 800);
-        pigeon.AddComponent<Animator>();
-        RandomTraverser traverser = pigeon.AddComponent<RandomTraverser>();
-        traverser.canvas = canvas.gameObject;
-        traverser.sens = 1;
-        traverser.speed = 5;
-        plume plume = Image("ImagePlume", 0, 0).AddComponent<plume>();
-        plume.speed = 400;
-        Image fin = Image("ImageFinPlume", 500, 200).GetComponent<Image>();
-        Engine.Tick(Frame);
+        Chapitre("Village", "Village_place");
+        Transform pigeon = Ici("ImagePigeon");
+        RandomTraverser traverser = pigeon.GetComponent<RandomTraverser>();
+        plume plume = Ici("ImagePlume").GetComponent<plume>();
+        Image fin = Ici("ImageFinPlume").GetComponent<Image>();
         Assert.False(pigeon.GetComponent<Image>().enabled);
         traverser.activate = true;
         Attendre(1);
-        Assert.InRange(pigeon.transform.position.x, 990, 1010);
+        Assert.InRange(pigeon.position.x, 990, 1010);
         Assert.False(plume.activate);
         Attendre(1);
         Assert.Equal(1, PlayerPrefs.GetInt("Pigeon"));
@@ -106,12 +85,15 @@ public class AnimationsTests : Partie
         Assert.False(traverser.activate);
     }
 
-    // Swaps pieces two clicks at a time until each is back at its place.
-    static void Resoudre(Action<string> clic, GameObject[] pieces, Vector3[] places)
+    // Swaps pieces two clicks at a time until each is back at its home, the nth place of rows
+    // starting at the puzzle's own position.
+    static void Resoudre(Transform puzzle, Action<string> clic, int parLigne, float pas)
     {
+        Transform[] pieces = puzzle.Cast<Transform>().ToArray();
         for (int i = 0; i < pieces.Length; i++)
         {
-            GameObject autre = Array.Find(pieces, p => p.transform.position == places[i]);
+            Vector3 maison = puzzle.position + new Vector3(pas * (i % parLigne), -pas * (i / parLigne), 0);
+            Transform autre = Array.Find(pieces, p => (p.position - maison).magnitude < 0.01f);
             if (autre != pieces[i])
             {
                 clic(pieces[i].name);
@@ -120,32 +102,15 @@ public class AnimationsTests : Partie
         }
     }
 
-    GameObject Puzzle(string tag, int nombre, out GameObject[] pieces, out Vector3[] places)
-    {
-        GameObject puzzle = Objet(Place, "Puzzle", 0, 0);
-        pieces = new GameObject[nombre];
-        places = new Vector3[nombre];
-        for (int i = 0; i < nombre; i++)
-        {
-            places[i] = new Vector3(100 + 60 * i, 100 + 30 * i, 0);
-            pieces[i] = Objet(puzzle.transform, "Piece" + i, places[i].x, places[i].y);
-            pieces[i].tag = tag;
-        }
-        return puzzle;
-    }
-
     [Fact]
     public void SwapPuzzleIsShuffledThenSolved()
     {
-        Chapitre("Chapelle");
-        GameObject puzzle = Puzzle("PieceOfPuzzle", 20, out GameObject[] pieces, out Vector3[] places);
-        EventPuzzle jeu = puzzle.AddComponent<EventPuzzle>();
-        jeu.audioBad = puzzle.AddComponent<AudioSource>();
         UnityEngine.Random.InitState(3);
-        Engine.Tick(Frame);
-        Assert.NotEqual(places[0], pieces[0].transform.position);
-        Resoudre(jeu.clickPiece, pieces, places);
-        Assert.False(puzzle.activeSelf);
+        Chapitre("Chapelle", "Chapelle_nef");
+        Transform puzzle = Ici("Puzzle");
+        Assert.NotEqual(puzzle.position, puzzle.Find("Piece1").position);
+        Resoudre(puzzle, puzzle.GetComponent<EventPuzzle>().clickPiece, 5, 200);
+        Assert.False(puzzle.gameObject.activeSelf);
         Assert.Equal("Le puzzle est terminé.", Toast);
         Assert.Equal(1, PlayerPrefs.GetInt("Balthazar"));
     }
@@ -153,96 +118,98 @@ public class AnimationsTests : Partie
     [Fact]
     public void BasReliefPuzzleGivesItsVignetteUnlessTheBasketIsFull()
     {
-        Chapitre("Romain");
-        GameObject puzzle = Puzzle("PieceBasRelief", 4, out GameObject[] pieces, out Vector3[] places);
-        EventPuzzleRomain jeu = puzzle.AddComponent<EventPuzzleRomain>();
-        jeu.tag = "PieceBasRelief";
-        jeu.dimension = 4;
-        jeu.vignette = "3080";
-        jeu.canvas = canvas.GetComponent<Canvas>();
-        jeu.ObjetVignette = Image("ImageVignette", 0, 0).GetComponent<Image>();
-        jeu.ObjetVignette.gameObject.SetActive(false);
-        jeu.audioOk = puzzle.AddComponent<AudioSource>();
-        jeu.audioBad = jeu.audioOk;
-        Tenir(9, 17, 19, 27);
         UnityEngine.Random.InitState(3);
-        Engine.Tick(Frame);
-        Assert.NotEqual(places[0], pieces[0].transform.position);
-        Resoudre(jeu.clickPiece, pieces, places);
+        Chapitre("Romain", "Romain_temple");
+        Tenir(9, 17, 19, 27);
+        Transform puzzle = Ici("Puzzle1");
+        EventPuzzleRomain jeu = puzzle.GetComponent<EventPuzzleRomain>();
+        Assert.NotEqual(puzzle.position, puzzle.Find("Piece1").position);
+        Resoudre(puzzle, jeu.clickPiece, 2, 100);
         Assert.Equal("Le panier est plein : libérez une place.", Toast);
         Assert.Equal(0, PlayerPrefs.GetInt("BasRelief1"));
         Panier.razPanier(9);
-        jeu.clickPiece("Piece0");
         jeu.clickPiece("Piece1");
-        jeu.clickPiece("Piece0");
+        jeu.clickPiece("Piece2");
         jeu.clickPiece("Piece1");
+        jeu.clickPiece("Piece2");
         Assert.Equal("Le bas-relief est reconstitué.", Toast);
         Assert.True(Panier.inPanier(3080));
-        Assert.True(jeu.ObjetVignette.gameObject.activeSelf);
+        Assert.True(Ici("3080").gameObject.activeSelf);
+        Assert.True(Ici("3080").GetComponent<moveToPanier>().launchMove);
         Assert.Equal(3050, PlayerPrefs.GetInt("BasRelief1"));
-        Vector3 avant = pieces[0].transform.position;
-        jeu.clickPiece("Piece0");
+        Vector3 avant = puzzle.Find("Piece1").position;
         jeu.clickPiece("Piece1");
-        Assert.Equal(avant, pieces[0].transform.position);
+        jeu.clickPiece("Piece2");
+        Assert.Equal(avant, puzzle.Find("Piece1").position);
+        Charger("Romain");
+        Assert.InRange((Ici("Puzzle1").position - Ici("Puzzle1").Find("Piece1").position).magnitude, 0, 0.01f);
     }
 
     [Fact]
-    public void ScreenScalingMovesAndScalesChildrenFrom1920x1080()
+    public void ScreenScalingMovesAndScalesTheMenuAndTheChapterFrom1920x1080()
     {
         Screen.width = 1280;
         Screen.height = 540;
-        GameObject ecran = new GameObject("Ecran");
-        GameObject simple = Objet(ecran.transform, "Simple", 960, 540);
-        GameObject fond = Objet(ecran.transform, "Fond", 960, 540);
-        fond.tag = "ImageFond";
-        GameObject boulet = Objet(ecran.transform, "Boulet", 960, 540);
-        boulet.tag = "ImageBoulet";
-        GameObject piece = Objet(ecran.transform, "Piece", 480, 270);
-        piece.tag = "Image_puzzle";
-        piece.transform.localScale = new Vector3(0.5f, 0.5f, 1);
-        ecran.AddComponent<setSizeScreen>();
-        Engine.Tick(Frame);
-        Assert.Equal(new Vector3(640, 270, 0), simple.transform.position);
-        Assert.Equal(new Vector3(2 / 3f, 0.5f, 1), simple.transform.localScale);
-        Assert.Equal(new Vector3(960, 540, 0), fond.transform.position);
-        Assert.Equal(new Vector3(2 / 3f, 2 / 3f, 1), boulet.transform.localScale);
-        Assert.Equal(new Vector3(320, 135, 0), piece.transform.position);
-        Assert.Equal(new Vector3(1 / 3f, 0.25f, 1), piece.transform.localScale);
+        Charger("Menu");
+        Assert.Equal(new Vector3(240, 270, 0), canvas.Find("ImageEnfer").position);
+        Assert.Equal(new Vector3(2 / 3f, 0.5f, 1), canvas.Find("ImageEnfer").localScale);
+        Chapitre("Enfer");
+        Assert.Equal(new Vector3(640, 35, 0), canvas.Find("PanelPanier").position);
+        Assert.Equal(new Vector3(960, 540, 0), canvas.Find("Enfer_init").position);
+        Assert.Equal(Vector3.one, canvas.Find("Enfer_init").localScale);
     }
 
     [Fact]
-    public void LoadersTurnAndFillAndThePieceFollowsTheMouse()
+    public void LoadersTurnAndFillWhileASceneLoads()
     {
-        GameObject g = new GameObject("Ecran");
-        Transform SimpleLoading = Objet(g.transform, "a", 0, 0).AddComponent<SimpleLoading>().transform;
-        simplerotate pas = Objet(g.transform, "b", 0, 0).AddComponent<simplerotate>();
-        pas.rotateSpeed = 2;
-        Transform rotatetotate = Objet(g.transform, "c", 0, 0).AddComponent<rotatetotate>().transform;
-        Image barre = Objet(g.transform, "d", 0, 0).AddComponent<Image>();
-        barre.gameObject.AddComponent<loadingbar>().speed = 1;
-        Image couleurs = Objet(g.transform, "e", 0, 0).AddComponent<Image>();
-        couleurs.gameObject.AddComponent<loadingcolorful>().speed = 1;
-        rotation piece = Objet(g.transform, "f", 500, 500).AddComponent<rotation>();
-        piece.actif = true;
+        Charger("Menu");
+        Main main = Sur<Main>();
+        main.ShowInfo("100/GO/ImageIntro");
+        main.GoScene();
+        Attendre(0.4f);
+        main.GoScene();
         float debut = Time.time;
-        Attendre(0.6f);
+        Attendre(0.3f);
         float ecoule = Time.time - debut;
-        Assert.Equal(360 - ecoule * 200, SimpleLoading.eulerAngles.z, 2);
-        Assert.Equal(288, pas.transform.eulerAngles.z, 2);
-        Assert.Equal(ecoule * 200, rotatetotate.eulerAngles.z, 2);
-        Assert.Equal(ecoule, barre.fillAmount, 4);
-        Assert.Equal(ecoule, couleurs.fillAmount, 4);
-        Attendre(0.45f);
-        Assert.InRange(barre.fillAmount, 0, 0.1f);
-        Assert.InRange(couleurs.fillAmount, 0, 0.1f);
+        Assert.Equal(360 - ecoule * 200, canvas.Find("Loading/Roue").eulerAngles.z, 1);
+        Assert.Equal(ecoule, canvas.Find("Loading/Barre").GetComponent<Image>().fillAmount, 2);
+        Assert.Equal(2 * ecoule, canvas.Find("Loading/Couleurs").GetComponent<Image>().fillAmount, 2);
+        Attendre(0.3f);
+        Charger("Carte");
+        canvas.Find("View/Carte").GetComponent<carte>().back();
+        debut = Time.time;
+        Attendre(0.3f);
+        ecoule = Time.time - debut;
+        Assert.Equal(360 - 72 * 3, canvas.Find("Loading/Pas").eulerAngles.z, 1);
+        Assert.Equal(ecoule * 200, canvas.Find("Loading/Roue").eulerAngles.z, 1);
+    }
 
-        Input.mousePosition = new Vector3(500, 600, 0);
+    [Fact]
+    public void FillingLoadersStartAgainOnceFull()
+    {
+        Charger("Menu");
+        canvas.Find("Loading").gameObject.SetActive(true);
+        Attendre(0.55f);
+        Assert.InRange(canvas.Find("Loading/Couleurs").GetComponent<Image>().fillAmount, 0, 0.1f);
+        Attendre(0.5f);
+        Assert.InRange(canvas.Find("Loading/Barre").GetComponent<Image>().fillAmount, 0, 0.1f);
+    }
+
+    [Fact]
+    public void DialFollowsTheMouseWhileTheButtonIsDown()
+    {
+        Chapitre("Romain", "Romain_temple");
+        Transform cadran = Ici("ImageCadran");
+        Input.mousePosition = cadran.position + new Vector3(100, 0, 0);
         Input.SetMouseButton(true);
         Engine.Tick(Frame);
-        Assert.Equal(0, piece.transform.eulerAngles.z, 1);
-        Input.mousePosition = new Vector3(400, 500, 0);
+        Assert.Equal(0, cadran.eulerAngles.z, 1);
+        Input.mousePosition = cadran.position + new Vector3(0, 100, 0);
         Attendre(2);
         Input.SetMouseButton(false);
-        Assert.Equal(90, piece.transform.eulerAngles.z, 0);
+        Assert.Equal(90, cadran.eulerAngles.z, 0);
+        Input.mousePosition = cadran.position + new Vector3(-100, 0, 0);
+        Attendre(0.5f);
+        Assert.Equal(90, cadran.eulerAngles.z, 0);
     }
 }

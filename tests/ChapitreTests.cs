@@ -48,6 +48,44 @@ public class ChapitreTests : Partie
     }
 
     [Fact]
+    public void ItemsLieInTheirPlacesUntilFound()
+    {
+        Chapitre("Enfer");
+        Transform clou = Ici("102");
+        Assert.Equal("102", clou.GetComponent<Image>().sprite.name);
+        Assert.Equal("ImageObjet", clou.tag);
+        Assert.Equal(new Vector3(700, 300, 0), clou.position);
+        Assert.NotNull(clou.GetComponent<moveToPanier>());
+        Assert.Null(clou.GetComponent<Draggable>());
+        Transform perche = Ici("19");
+        Assert.Equal(new Vector2(60, 300), ((RectTransform)perche).sizeDelta);
+        Assert.Equal(30, perche.eulerAngles.z, 3);
+        Assert.NotNull(perche.GetComponent<Draggable>());
+        Assert.Null(Ici("35"));
+        Assert.NotNull(canvas.Find("Enfer_grotte/35"));
+        Assert.Null(canvas.Find("Romain_init/43"));
+    }
+
+    [Fact]
+    public void AnItemPickedWhereItLiesFliesIntoTheBasketAndStaysFound()
+    {
+        Chapitre("Enfer");
+        Transform clou = Ici("102");
+        Assert.True(Panier.getObject("102"));
+        Assert.True(clou.GetComponent<moveToPanier>().launchMove);
+        Assert.True(Sauve(102).trouve);
+        Attendre(1);
+        Assert.False(clou.GetComponent<Image>().enabled);
+        Assert.Equal(new Vector3(700, 300, 0), clou.position);
+        Assert.Equal("0", canvas.Find("PanelPanier/Objet1").GetComponent<Image>().sprite.name);
+        Attendre(1.1f);
+        Assert.Equal("102", canvas.Find("PanelPanier/Objet1").GetComponent<Image>().sprite.name);
+        Charger("Enfer");
+        Assert.Null(Ici("102"));
+        Assert.NotNull(Ici("101"));
+    }
+
+    [Fact]
     public void BasketHoldsFourItemsAndSelectsThem()
     {
         Chapitre("Enfer");
@@ -59,17 +97,19 @@ public class ChapitreTests : Partie
         Assert.Equal(Color.grey, canvas.Find("PanelPanier/Objet1").GetComponent<Image>().color);
         Assert.Equal("9", canvas.Find("PanelPanier/Objet1").GetComponent<Image>().sprite.name);
         panier.getObject("17");
-        panier.getObject("19");
+        panier.getObject("102");
         Assert.False(panier.isFull());
         panier.getObject("27");
         Assert.True(panier.isFull());
-        Assert.False(panier.getObject("32"));
+        Assert.False(panier.getObject("101"));
         Assert.Equal("Le panier est plein.", Toast);
+        Assert.False(Ici("101").GetComponent<moveToPanier>().launchMove);
+        Assert.False(Sauve(101).trouve);
         Assert.Equal(1, panier.nbSelectInPanier());
         panier.selectObjet(1);
         Assert.False(panier.inPanierSelect(9));
         Assert.True(panier.inPanier(9));
-        panier.razPanier(9);
+        panier.deleteObjetPanierByID("9");
         Assert.False(panier.inPanier(9));
         Assert.False(panier.isFull());
     }
@@ -81,23 +121,6 @@ public class ChapitreTests : Partie
         Panier.selectObjet(2);
         Assert.Equal(0, Panier.nbSelectInPanier());
         Assert.Equal("0", canvas.Find("PanelPanier/Objet2").GetComponent<Image>().sprite.name);
-    }
-
-    [Fact]
-    public void AnItemFliesToTheBasketThenHidesAtHome()
-    {
-        Chapitre("Enfer");
-        Transform clou = Ici("Image_clou_lebrun");
-        Vector2 maison = ((RectTransform)clou).anchoredPosition;
-        moveToPanier vol = clou.gameObject.AddComponent<moveToPanier>();
-        Engine.Tick(Frame);
-        vol.launchMove = true;
-        Engine.Tick(Frame);
-        Assert.NotEqual(maison, ((RectTransform)clou).anchoredPosition);
-        Attendre(1);
-        Assert.False(vol.launchMove);
-        Assert.False(clou.GetComponent<Image>().enabled);
-        Assert.Equal(maison, ((RectTransform)clou).anchoredPosition);
     }
 
     [Fact]
@@ -113,7 +136,7 @@ public class ChapitreTests : Partie
         Assert.Equal(Color.white, vue.Find("Enfer_init").GetComponent<Image>().color);
         Assert.NotEqual(Color.white, vue.Find("Enfer_chapelle").GetComponent<Image>().color);
         Assert.Equal(vue.Find("Enfer_grotte").position, vue.Find("Cadre").position);
-        Assert.Equal(5, vue.Cast<Transform>().Count(t => t.name == "New Game Object"));
+        Assert.Equal(14, vue.Cast<Transform>().Count(t => t.name == "New Game Object"));
         carte.zoom(0.1f);
         Assert.Equal(0.6f, PlayerPrefs.GetFloat("zoomCarteX"), 4);
         carte.zoom(-0.5f);
@@ -122,11 +145,13 @@ public class ChapitreTests : Partie
         Input.mousePosition = new Vector3(50, 0, 0);
         carte.goScene("Enfer_init");
         carte.goScene("Enfer_chapelle");
-        Engine.Tick(Frame);
+        Attendre(0.6f);
         Assert.Equal("Carte", SceneManager.GetActiveScene().name);
         carte.down();
+        carte.goScene("Enfer_grotte/fermé");
+        Assert.Equal("Ce lieu se voit d'ici, mais on ne peut pas y aller.", Toast);
         carte.goScene("Enfer_init");
-        Attendre(0.1f);
+        Attendre(0.6f);
         Assert.Equal("Enfer", SceneManager.GetActiveScene().name);
         Assert.Equal("Enfer_init", Sur<Master>().getSceneEnCours().name);
     }
@@ -140,7 +165,7 @@ public class ChapitreTests : Partie
         Transform vue = canvas.Find("View/Carte");
         vue.GetComponent<carte>().back();
         Assert.True(canvas.Find("Loading").gameObject.activeSelf);
-        Attendre(0.1f);
+        Attendre(0.6f);
         Assert.Equal("Enfer", SceneManager.GetActiveScene().name);
         Assert.Equal("Enfer_grotte", Sur<Master>().getSceneEnCours().name);
     }

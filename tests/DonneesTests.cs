@@ -59,4 +59,34 @@ public class DonneesTests : Partie
         Assert.Equal("", Toast);
         Assert.Equal("", Affiche.GetObjetName(999, canvas));
     }
+
+    static readonly string[] Langues = { "FR", "EN", "IT", "SP", "GE", "NE" };
+
+    [Fact]
+    public void EveryTextHasItsSixLanguages()
+    {
+        Chapitre("Enfer");
+        JsonReader json = Sur<JsonReader>();
+        foreach (string langue in Langues)
+        {
+            PlayerPrefs.SetString("language", langue);
+            Assert.All(json.messages.itemsMessages, m => Assert.False(string.IsNullOrEmpty(Affiche.GetTexte(m.id, canvas)), m.id + " " + langue));
+            Assert.All(json.objets.itemsObjets, o => Assert.False(string.IsNullOrEmpty(Affiche.GetObjetName(o.id, canvas)), o.id + " " + langue));
+            Assert.All(json.infos.itemsInfos, i => Assert.False(string.IsNullOrEmpty((string)typeof(Info).GetField("texte_" + langue.ToLower()).GetValue(i)), i.id + " " + langue));
+            for (int nb = 0; nb < 5; nb++)
+            {
+                Affiche.errorInfo(43, nb, canvas);
+                Assert.False(string.IsNullOrEmpty(Toast));
+                Affiche.errorInfo(102, nb, canvas);
+                Assert.False(string.IsNullOrEmpty(Toast));
+            }
+        }
+        Charger("Menu");
+        Main main = Sur<Main>();
+        foreach (string langue in Langues)
+        {
+            PlayerPrefs.SetString("language", langue);
+            Assert.All(main.Messages.itemsMessages, m => Assert.False(string.IsNullOrEmpty(main.GetMessage(m.id)), m.id + " " + langue));
+        }
+    }
 }

@@ -7,12 +7,6 @@ using Xunit;
 
 public class EnigmesTests : Partie
 {
-    static void Chapitre(string scene, string place)
-    {
-        PlayerPrefs.SetString("SceneEnCours", place);
-        Chapitre(scene);
-    }
-
     string Sprite(string nom) { return Ici(nom).GetComponent<Image>().sprite.name; }
     bool Actif(string nom) { return Ici(nom).gameObject.activeSelf; }
     bool Montre(string nom) { return Ici(nom).GetComponent<Image>().enabled; }
@@ -24,19 +18,19 @@ public class EnigmesTests : Partie
     {
         Chapitre("Chapelle", "Chapelle_tresor");
         Coffre coffre = Sur<Coffre>();
-        coffre.manageCoffre("124/Coffre1/Coffre1Ouvert");
-        Assert.Equal("Le coffre est fermé : il faut la clé.", Toast);
-        Tenir(124);
-        coffre.manageCoffre("124/Coffre1/Coffre1Ouvert");
-        Assert.False(Panier.inPanier(124));
+        coffre.manageCoffre("61/Coffre1/Coffre1Ouvert");
+        Assert.Equal("Le coffre est fermé : il faut le vitrail 1.", Toast);
+        Tenir(61);
+        coffre.manageCoffre("61/Coffre1/Coffre1Ouvert");
+        Assert.False(Panier.inPanier(61));
         Assert.Equal(1, PlayerPrefs.GetInt("Coffre1"));
         Assert.True(Actif("Coffre1Ouvert"));
         Attendre(1.1f);
         Assert.False(Actif("Coffre1"));
-        Assert.Equal("", Sauve(124).scene);
+        Assert.Equal("", Sauve(61).scene);
 
-        coffre.getObjectInCoffre("101/Coffre1Ouvert/Coffre1OuvertVide/Blason1");
-        Assert.True(Panier.inPanier(101));
+        coffre.getObjectInCoffre("111/Coffre1Ouvert/Coffre1OuvertVide/Blason1");
+        Assert.True(Panier.inPanier(111));
         Assert.True(Actif("Coffre1OuvertVide"));
         Assert.True(Vole("Blason1"));
         Attendre(1.1f);
@@ -52,19 +46,19 @@ public class EnigmesTests : Partie
     {
         Chapitre("Chapelle", "Chapelle_tresor");
         Coffre coffre = Sur<Coffre>();
-        coffre.gestionSocleBlason("101/ImageSocleBlason1");
-        Assert.Equal("Il faut choisir un blason dans le panier.", Toast);
+        coffre.gestionSocleBlason("111/ImageSocleBlason1");
+        Assert.Equal("Choisissez dans le panier ce qui va ici.", Toast);
         Tenir(9);
-        coffre.gestionSocleBlason("101/ImageSocleBlason1");
+        coffre.gestionSocleBlason("111/ImageSocleBlason1");
         Assert.Equal("Ce n'est pas le bon objet.", Toast);
         foreach (string socle in new[] { "ImageSocleCouronne", "ImageSocleBlason2", "ImageSocleBlason3", "ImageSocleBlason4", "ImageSocleBlason5" })
         {
             PlayerPrefs.SetInt(socle, 1);
         }
-        Tenir(101);
-        coffre.gestionSocleBlason("101/ImageSocleBlason1");
-        Assert.Equal("101", Sprite("ImageSocleBlason1"));
-        Assert.False(Panier.inPanier(101));
+        Tenir(111);
+        coffre.gestionSocleBlason("111/ImageSocleBlason1");
+        Assert.Equal("111", Sprite("ImageSocleBlason1"));
+        Assert.False(Panier.inPanier(111));
         Assert.True(Panier.inPanier(130));
         Assert.True(Vole("ImageEpeeBalthazar"));
     }
@@ -105,45 +99,40 @@ public class EnigmesTests : Partie
     {
         Chapitre("Enfer");
         Clou clou = Sur<Clou>();
-        clou.gestionClou("102/102/101/17/Image_clou_fanion");
+        clou.gestionClou("102/102/101/20/Image_clou_fanion");
         Assert.Equal("Il faut de quoi planter un clou.", Toast);
         Tenir(102, 101);
-        clou.gestionClou("102/102/101/17/Image_clou_fanion");
+        clou.gestionClou("102/102/101/20/Image_clou_fanion");
         Assert.Equal("102", Sprite("Image_clou_fanion"));
         Assert.Equal(1, PlayerPrefs.GetInt("Image_clou_fanion"));
-        clou.gestionClou("102/102/101/17/Image_clou_fanion");
+        clou.gestionClou("102/102/101/20/Image_clou_fanion");
         Assert.Equal("Cet objet ne s'accroche pas ici.", Toast);
         Panier.razPanier(102);
         Panier.razPanier(101);
-        clou.gestionClou("102/102/101/17/Image_clou_fanion");
+        clou.gestionClou("102/102/101/20/Image_clou_fanion");
         Assert.Equal("Un clou est planté : que peut-on y accrocher ?", Toast);
-        Tenir(17, 19);
-        clou.gestionClou("102/102/101/17/Image_clou_fanion");
-        Assert.Equal("17", Sprite("Image_clou_fanion"));
-        Assert.Equal(17, PlayerPrefs.GetInt("Image_clou_fanion"));
-        Assert.False(Panier.inPanier(17));
+        Tenir(20, 19);
+        clou.gestionClou("102/102/101/20/Image_clou_fanion");
+        Assert.Equal("20", Sprite("Image_clou_fanion"));
+        Assert.Equal(20, PlayerPrefs.GetInt("Image_clou_fanion"));
+        Assert.False(Panier.inPanier(20));
         Assert.False(Panier.inPanier(19));
         Assert.Equal("Le fanion est accroché.", Toast);
     }
 
     [Fact]
-    public void DraggedObjectKeepsItsNewPlace()
+    public void DraggedItemLiesWhereItWasDroppedAfterAReload()
     {
         Chapitre("Enfer");
-        GameObject objet = new GameObject("38");
-        objet.transform.SetParent(Sur<Master>().getSceneEnCours());
-        objet.transform.localPosition = Vector3.zero;
-        objet.AddComponent<Image>();
-        Draggable drag = objet.AddComponent<Draggable>();
-        objet.AddComponent<moveToPanier>();
-        Engine.Tick(Frame);
-        drag.OnDrag(new PointerEventData { delta = new Vector2(10, 5) });
+        Draggable drag = Ici("19").GetComponent<Draggable>();
+        drag.OnDrag(new PointerEventData { delta = new Vector2(-200, -100) });
         Assert.True(Sur<Master>().isDragging);
         ((IEndDragHandler)drag).OnEndDrag(new PointerEventData());
         Assert.False(Sur<Master>().isDragging);
-        Assert.Equal(new Vector2(10, 5), objet.GetComponent<moveToPanier>().positionInitiale);
-        Assert.Equal(970, Sauve(38).posx);
-        Assert.Equal(545, Sauve(38).posy);
+        Assert.Equal(1300, Sauve(19).posx);
+        Assert.Equal(250, Sauve(19).posy);
+        Charger("Enfer");
+        Assert.Equal(new Vector3(1300, 250, 0), Ici("19").position);
     }
 
     [Fact]
@@ -235,7 +224,7 @@ public class EnigmesTests : Partie
     [Fact]
     public void WellGivesWaterOnceAndMortarTakesItsFourItems()
     {
-        Chapitre("Prehistoire");
+        Chapitre("Enfer", "Enfer_mas_guerre");
         Statues statues = Sur<Statues>();
         statues.recupSeauPuits();
         Assert.Equal("Il faut une corde et de quoi tenir le seau.", Toast);
@@ -276,6 +265,8 @@ public class EnigmesTests : Partie
         Assert.Equal("Enfer_bourse1", Sur<Master>().getSceneEnCours().name);
         Sur<Master>().ChangeImage("Enfer_chapelle");
         PlayerPrefs.SetString("ImagePiece2", "71");
+        pieces.isInPlace(Ici("72").gameObject);
+        Assert.True(Montre("72"));
         PlayerPrefs.SetString("ImagePiece3", "72");
         pieces.gestionPieces();
         Assert.Equal("71", Sprite("ImagePiece2"));
@@ -287,10 +278,8 @@ public class EnigmesTests : Partie
         Assert.True(pieces.isInSocle("70"));
         pieces.getPiece("ImagePiece1/70");
         Assert.Equal("Une pièce est déjà en place ici.", Toast);
-        pieces.isInPlace(Ici("70").gameObject);
-        pieces.isInPlace(Ici("73").gameObject);
-        Assert.False(Montre("70"));
-        Assert.True(Montre("73"));
+        pieces.isInPlace(Ici("72").gameObject);
+        Assert.False(Montre("72"));
         Tenir(73);
         pieces.getPiece("ImagePiece4/73");
         Assert.True(Actif("ImageSocleOuvert"));
@@ -303,14 +292,15 @@ public class EnigmesTests : Partie
         Passages passages = Sur<Passages>();
         passages.passagePrehistoire("UIParticlePassagePrehistoire");
         Assert.Equal("Le passage reste fermé.", Toast);
-        foreach (string e in new[] { "Image_lion_st_marc", "Image_aigle_st_jean", "Image_taureau_st_luc" })
+        string[] evangelistes = { "3130/Image_lion_st_marc", "3100/Image_aigle_st_jean", "3110/Image_taureau_st_luc", "3120/Image_ange_st_matthieu" };
+        foreach (string e in evangelistes)
         {
-            PlayerPrefs.SetInt(e, 1);
+            passages.TestOcculus();
+            Assert.False(Joue("UIParticleEffectBullesOcculus"));
+            Tenir(int.Parse(e.Split('/')[0]));
+            Sur<Coffre>().gestionSocleBlason(e);
         }
-        passages.TestOcculus();
         Assert.Equal("3130", Sprite("Image_lion_st_marc"));
-        Assert.False(Joue("UIParticleEffectBullesOcculus"));
-        PlayerPrefs.SetInt("Image_ange_st_matthieu", 1);
         passages.TestOcculus();
         Assert.True(Joue("UIParticleEffectBullesOcculus"));
         Assert.Equal("chevre", Sprite("ImagePassagePrehistoire"));
@@ -322,7 +312,7 @@ public class EnigmesTests : Partie
         Assert.True(Actif("UIParticlePassagePrehistoire"));
         Assert.True(passages.audioBingo.isPlaying);
         Assert.Equal(1, PlayerPrefs.GetInt("enabledPrehistoire"));
-        Attendre(2.9f);
+        Attendre(3.4f);
         Assert.Equal("Chapelle", SceneManager.GetActiveScene().name);
         Attendre(0.2f);
         Assert.Equal("Prehistoire", SceneManager.GetActiveScene().name);
@@ -343,14 +333,28 @@ public class EnigmesTests : Partie
         PlayerPrefs.SetInt("Image_clou_doumer", 9);
         passages.passageRomain("UIParticlePassageRomain");
         Assert.Equal("chevre", Sprite("ImagePassageRomain"));
-        Attendre(3.1f);
+        Attendre(3.6f);
         Assert.Equal("Romain", SceneManager.GetActiveScene().name);
         Assert.Equal(1, PlayerPrefs.GetInt("enabledRomain"));
+
+        string[] basReliefs = { "3080", "3060", "3070", "3050" };
+        for (int i = 0; i < 4; i++)
+        {
+            Sur<Passages>().passageChapelle("UIParticlePassageChapelle");
+            Assert.Equal("Le passage reste fermé.", Toast);
+            Tenir(int.Parse(basReliefs[i]));
+            Sur<Coffre>().gestionSocleBlason(basReliefs[i] + "/BasRelief" + (i + 1) + "OK");
+            Assert.Equal(basReliefs[i], Sprite("BasRelief" + (i + 1) + "OK"));
+        }
+        Sur<Passages>().passageChapelle("UIParticlePassageChapelle");
+        Assert.Equal(1, PlayerPrefs.GetInt("enabledChapelle"));
+        Attendre(3.6f);
+        Assert.Equal("Chapelle_init", Sur<Master>().getSceneEnCours().name);
 
         Chapitre("Prehistoire", "Prehistoire_fees");
         Sur<Passages>().passageVillage("UIParticlePassageVillage");
         Assert.Equal("chevreG", Sprite("ImagePassageVillage"));
-        Attendre(3.1f);
+        Attendre(3.6f);
         Assert.Equal("Village_init", Sur<Master>().getSceneEnCours().name);
     }
 
@@ -398,7 +402,7 @@ public class EnigmesTests : Partie
     [Fact]
     public void CampFireTripodAndCauldronBrewThePotion()
     {
-        Chapitre("Prehistoire");
+        Chapitre("Enfer", "Enfer_bois");
         feu feu = Sur<feu>();
         feu.Feu2Camp("0/UIParticleFeuCamp");
         Assert.Equal("Il faut de quoi faire du feu, ou un trépied.", Toast);
@@ -438,7 +442,7 @@ public class EnigmesTests : Partie
     [Fact]
     public void OvenStagesBakeTheBreadInOrder()
     {
-        Chapitre("Prehistoire");
+        Chapitre("Enfer", "Enfer_ruine");
         four four = Sur<four>();
         four.GestionFour();
         Assert.Equal("Il faut du bois et du feu pour allumer le four.", Toast);
@@ -494,7 +498,7 @@ public class EnigmesTests : Partie
     [Fact]
     public void HotOvenLeftAloneGoesCold()
     {
-        Chapitre("Prehistoire");
+        Chapitre("Enfer", "Enfer_ruine");
         PlayerPrefs.SetInt("Four", 2);
         four four = Sur<four>();
         foreach (string message in new[] { "Le four est chaud.", "Le four est encore chaud.", "Le four commence à refroidir.", "Le four est froid." })
@@ -508,7 +512,7 @@ public class EnigmesTests : Partie
     [Fact]
     public void FullBasketKeepsTheBreadInTheOven()
     {
-        Chapitre("Prehistoire");
+        Chapitre("Enfer", "Enfer_ruine");
         PlayerPrefs.SetInt("Four", 3);
         Tenir(9, 17, 19, 27);
         four four = Sur<four>();

@@ -62,7 +62,7 @@ public class MenuTests : Partie
         PlayerPrefs.SetString("SceneEnCours", "Enfer_grotte");
         main.GoScene();
         Assert.True(Visible("Loading"));
-        Attendre(0.1f);
+        Attendre(0.6f);
         Assert.Equal("Enfer", SceneManager.GetActiveScene().name);
         Assert.Equal("Enfer_init", PlayerPrefs.GetString("SceneEnCours"));
     }

@@ -32,9 +32,15 @@ public abstract class Partie : IDisposable
         Directory.Delete(Application.persistentDataPath, true);
     }
 
+    // A load takes its time; then a frame places the items and one more starts them.
     protected static void Charger(string scene)
     {
-        SceneManager.LoadSceneAsync(scene);
+        AsyncOperation chargement = SceneManager.LoadSceneAsync(scene);
+        while (!chargement.isDone)
+        {
+            Engine.Tick(Frame);
+        }
+        Engine.Tick(Frame);
         Engine.Tick(Frame);
     }
 
@@ -45,20 +51,19 @@ public abstract class Partie : IDisposable
         Charger(scene);
     }
 
+    // A chapter that starts at a given place.
+    protected static void Chapitre(string scene, string place)
+    {
+        PlayerPrefs.SetString("SceneEnCours", place);
+        Chapitre(scene);
+    }
+
     protected static void Attendre(float secondes)
     {
         for (float t = 0; t < secondes; t += Frame)
         {
             Engine.Tick(Frame);
         }
-    }
-
-    protected static GameObject Objet(Transform parent, string nom, float x, float y)
-    {
-        GameObject g = new GameObject(nom);
-        g.transform.SetParent(parent);
-        g.transform.position = new Vector3(x, y, 0);
-        return g;
     }
 
     protected T Sur<T>() { return canvas.GetComponent<T>(); }
