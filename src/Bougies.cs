@@ -75,9 +75,9 @@ public class Bougies : MonoBehaviour {
 		string[] split = parametres.Split('/');
 		// Any of the named item, item 50 or item 68 selected in the basket lights the cave.
 		if(panier.inPanierSelect(int.Parse(split[0])) || panier.inPanierSelect(50) || panier.inPanierSelect(68)){
-			// Expects "item/sprite/imageName/objectToShow"; with fewer than three parts nothing
+			// Expects "item/sprite/imageName/objectToShow"; with fewer than four parts nothing
 			// changes and the flag is not set.
-			if(split.Length > 2){
+			if(split.Length > 3){
 				string name = split[2];
 				master.getSceneEnCours().Find(name).GetComponent<Image>().sprite = Resources.Load<Sprite>(split[1]);
 				name = split[3];
