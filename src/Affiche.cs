@@ -169,27 +169,27 @@ public static class Affiche
         {
             if (currentLanguage == "FR")
             {
-                txt = (objet).error0_fr;
+                txt = objet.error0_fr;
             }
             if (currentLanguage == "EN")
             {
-                txt = (objet).error0_en;
+                txt = objet.error0_en;
             }
             if (currentLanguage == "IT")
             {
-                txt = (objet).error0_it;
+                txt = objet.error0_it;
             }
             if (currentLanguage == "SP")
             {
-                txt = (objet).error0_sp;
+                txt = objet.error0_sp;
             }
             if (currentLanguage == "GE")
             {
-                txt = (objet).error0_ge;
+                txt = objet.error0_ge;
             }
             if (currentLanguage == "NE")
             {
-                txt = (objet).error0_ne;
+                txt = objet.error0_ne;
             }
         }
 
@@ -197,27 +197,27 @@ public static class Affiche
         {
             if (currentLanguage == "FR")
             {
-                txt = (objet).error1_fr;
+                txt = objet.error1_fr;
             }
             if (currentLanguage == "EN")
             {
-                txt = (objet).error1_en;
+                txt = objet.error1_en;
             }
             if (currentLanguage == "IT")
             {
-                txt = (objet).error1_it;
+                txt = objet.error1_it;
             }
             if (currentLanguage == "SP")
             {
-                txt = (objet).error1_sp;
+                txt = objet.error1_sp;
             }
             if (currentLanguage == "GE")
             {
-                txt = (objet).error1_ge;
+                txt = objet.error1_ge;
             }
             if (currentLanguage == "NE")
             {
-                txt = (objet).error1_ne;
+                txt = objet.error1_ne;
             }
         }
 
@@ -225,27 +225,27 @@ public static class Affiche
         {
             if (currentLanguage == "FR")
             {
-                txt = (objet).error2_fr;
+                txt = objet.error2_fr;
             }
             if (currentLanguage == "EN")
             {
-                txt = (objet).error2_en;
+                txt = objet.error2_en;
             }
             if (currentLanguage == "IT")
             {
-                txt = (objet).error2_it;
+                txt = objet.error2_it;
             }
             if (currentLanguage == "SP")
             {
-                txt = (objet).error2_sp;
+                txt = objet.error2_sp;
             }
             if (currentLanguage == "GE")
             {
-                txt = (objet).error2_ge;
+                txt = objet.error2_ge;
             }
             if (currentLanguage == "NE")
             {
-                txt = (objet).error2_ne;
+                txt = objet.error2_ne;
             }
         }
 
@@ -253,54 +253,54 @@ public static class Affiche
         {
             if (currentLanguage == "FR")
             {
-                txt = (objet).error3_fr;
+                txt = objet.error3_fr;
             }
             if (currentLanguage == "EN")
             {
-                txt = (objet).error3_en;
+                txt = objet.error3_en;
             }
             if (currentLanguage == "IT")
             {
-                txt = (objet).error3_it;
+                txt = objet.error3_it;
             }
             if (currentLanguage == "SP")
             {
-                txt = (objet).error3_sp;
+                txt = objet.error3_sp;
             }
             if (currentLanguage == "GE")
             {
-                txt = (objet).error3_ge;
+                txt = objet.error3_ge;
             }
             if (currentLanguage == "NE")
             {
-                txt = (objet).error3_ne;
+                txt = objet.error3_ne;
             }
         }
         if (nb == 4)
         {
             if (currentLanguage == "FR")
             {
-                txt = (objet).error4_fr;
+                txt = objet.error4_fr;
             }
             if (currentLanguage == "EN")
             {
-                txt = (objet).error4_en;
+                txt = objet.error4_en;
             }
             if (currentLanguage == "IT")
             {
-                txt = (objet).error4_it;
+                txt = objet.error4_it;
             }
             if (currentLanguage == "SP")
             {
-                txt = (objet).error4_sp;
+                txt = objet.error4_sp;
             }
             if (currentLanguage == "GE")
             {
-                txt = (objet).error4_ge;
+                txt = objet.error4_ge;
             }
             if (currentLanguage == "NE")
             {
-                txt = (objet).error4_ne;
+                txt = objet.error4_ne;
             }
         }
 
@@ -324,27 +324,27 @@ public static class Affiche
             {
                 if (currentLanguage == "FR")
                 {
-                    txt = (message).txt_fr;
+                    txt = message.txt_fr;
                 }
                 if (currentLanguage == "EN")
                 {
-                    txt = (message).txt_en;
+                    txt = message.txt_en;
                 }
                 if (currentLanguage == "IT")
                 {
-                    txt = (message).txt_it;
+                    txt = message.txt_it;
                 }
                 if (currentLanguage == "SP")
                 {
-                    txt = (message).txt_sp;
+                    txt = message.txt_sp;
                 }
                 if (currentLanguage == "GE")
                 {
-                    txt = (message).txt_ge;
+                    txt = message.txt_ge;
                 }
                 if (currentLanguage == "NE")
                 {
-                    txt = (message).txt_ne;
+                    txt = message.txt_ne;
                 }
                 SSTools.ShowMessage(txt, SSTools.Position.top, SSTools.Time.threeSecond);
 
@@ -374,27 +374,27 @@ public static class Affiche
             {
                 if (currentLanguage == "FR")
                 {
-                    txt = (message).txt_fr;
+                    txt = message.txt_fr;
                 }
                 if (currentLanguage == "EN")
                 {
-                    txt = (message).txt_en;
+                    txt = message.txt_en;
                 }
                 if (currentLanguage == "IT")
                 {
-                    txt = (message).txt_it;
+                    txt = message.txt_it;
                 }
                 if (currentLanguage == "SP")
                 {
-                    txt = (message).txt_sp;
+                    txt = message.txt_sp;
                 }
                 if (currentLanguage == "GE")
                 {
-                    txt = (message).txt_ge;
+                    txt = message.txt_ge;
                 }
                 if (currentLanguage == "NE")
                 {
-                    txt = (message).txt_ne;
+                    txt = message.txt_ne;
                 }
                 SSTools.ShowMessage(txt, SSTools.Position.top, SSTools.Time.sevenSecond);
             }
@@ -415,27 +415,27 @@ public static class Affiche
 
         if (currentLanguage == "FR")
         {
-            txt = (message).txt_fr;
+            txt = message.txt_fr;
         }
         if (currentLanguage == "EN")
         {
-            txt = (message).txt_en;
+            txt = message.txt_en;
         }
         if (currentLanguage == "IT")
         {
-            txt = (message).txt_it;
+            txt = message.txt_it;
         }
         if (currentLanguage == "SP")
         {
-            txt = (message).txt_sp;
+            txt = message.txt_sp;
         }
         if (currentLanguage == "GE")
         {
-            txt = (message).txt_ge;
+            txt = message.txt_ge;
         }
         if (currentLanguage == "NE")
         {
-            txt = (message).txt_ne;
+            txt = message.txt_ne;
         }
 
         SSTools.ShowMessage(txt, SSTools.Position.top, SSTools.Time.threeSecond);

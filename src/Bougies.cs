@@ -69,7 +69,7 @@ public class Bougies : MonoBehaviour {
 
 	public void allumeBougie(string parametres){
 		if(PlayerPrefs.GetInt( "Grotte_claire") == 1){
-			Affiche.message(1040, this.transform.gameObject);
+			Affiche.message(1040, this.gameObject);
 			return;
 		}
 		string[] split = parametres.Split('/');
@@ -86,7 +86,7 @@ public class Bougies : MonoBehaviour {
 			}
 		}
 		else{
-			Affiche.message(6, this.transform.gameObject);
+			Affiche.message(6, this.gameObject);
 		}
 	}
 

@@ -118,7 +118,7 @@ public class EventPuzzle : MonoBehaviour
                         Affiche.message(110,this.transform.parent.parent.gameObject);
                         audioBad.Play();
                     }else{
-                        this.transform.gameObject.SetActive(false);
+                        this.gameObject.SetActive(false);
                         Affiche.message(91,this.transform.parent.parent.gameObject);
                         PlayerPrefs.SetInt("Balthazar", 1);
                     }

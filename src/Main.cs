@@ -250,9 +250,9 @@ public class Main : MonoBehaviour
         {
             SceneALancer = Scene;
             Transform PanelInfo = transform.Find("PanelInfo");
-            Transform ContentScroll = PanelInfo.transform.Find("Scroll View");
+            Transform ContentScroll = PanelInfo.Find("Scroll View");
             ScrollRect myScroll = ContentScroll.gameObject.GetComponent<ScrollRect>();
-            Transform myContent = myScroll.transform.Find("Viewport").transform.Find("Content").transform.Find("Texte_info");
+            Transform myContent = myScroll.transform.Find("Viewport").Find("Content").Find("Texte_info");
             float width = myContent.GetComponent<RectTransform>().rect.width;
             // Content height comes from the message data so the scroll view fits the text.
             myContent.GetComponent<RectTransform>().sizeDelta = new Vector2(width, getHeight(idTxt));
@@ -261,7 +261,7 @@ public class Main : MonoBehaviour
             string txt = GetMessage(idTxt);
             myScroll.content.GetComponent<Text>().text = txt;
             // Value 1 puts the vertical scrollbar at the top.
-            myScroll.verticalScrollbar.GetComponent<Scrollbar>().value = 1;
+            myScroll.verticalScrollbar.value = 1;
             Transform PanelDialogueInfo = transform.Find("PanelInfo");
             // "GO" is the intro: offers a choice (messages 14 and 15) until hell is unlocked, then
             // only an Ok button. "Aide" is help with just Ok.
@@ -368,7 +368,7 @@ public class Main : MonoBehaviour
         }
         Transform toggleAide = fond.Find("Toggle");
         // Missing "Aide" reads as 0, so help starts off.
-        toggleAide.GetComponent<Toggle>().isOn = PlayerPrefs.GetInt("Aide") == 1 ? true : false;
+        toggleAide.GetComponent<Toggle>().isOn = PlayerPrefs.GetInt("Aide") == 1;
         Transform sliderSon = fond.Find("SliderSon");
         sliderSon.GetComponent<Slider>().value = PlayerPrefs.GetFloat("Sons");
     }

@@ -54,7 +54,7 @@ public class Passages : MonoBehaviour
             objLion = master.getSceneEnCours().Find("Image_lion_st_marc");
             if (objLion)
             {
-                objLion.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3130") as Sprite;
+                objLion.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3130");
             }
         } else
         {
@@ -65,7 +65,7 @@ public class Passages : MonoBehaviour
             objaigle = master.getSceneEnCours().Find("Image_aigle_st_jean");
             if (objaigle)
             {
-                objaigle.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3100") as Sprite;
+                objaigle.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3100");
             }
         }
         else
@@ -77,7 +77,7 @@ public class Passages : MonoBehaviour
             objtaureau = master.getSceneEnCours().Find("Image_taureau_st_luc");
             if (objtaureau)
             {
-                objtaureau.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3110") as Sprite;
+                objtaureau.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3110");
             }
         }
         else
@@ -89,7 +89,7 @@ public class Passages : MonoBehaviour
             objange = master.getSceneEnCours().Find("Image_ange_st_matthieu");
             if (objange)
             {
-                objange.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3120") as Sprite;
+                objange.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("3120");
             }
         }
         else
@@ -110,7 +110,7 @@ public class Passages : MonoBehaviour
             Transform cadreChevre = master.getSceneEnCours().Find("ImagePassagePrehistoire");
             if (cadreChevre)
             {
-                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre") as Sprite;
+                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre");
             }
         }
     }
@@ -145,7 +145,7 @@ public class Passages : MonoBehaviour
             Transform cadreChevre = master.getSceneEnCours().Find("ImagePassagePrehistoire");
             if (cadreChevre)
             {
-                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre") as Sprite;
+                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre");
             }
 
             // SceneEnCours is set inside the coroutine here, unlike passageChapelle and
@@ -172,7 +172,7 @@ public class Passages : MonoBehaviour
             Transform cadreChevre = master.getSceneEnCours().Find("ImagePassageChapelle");
             if (cadreChevre)
             {
-                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre") as Sprite;
+                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre");
             }
 
             PlayerPrefs.SetString("SceneEnCours", "Chapelle_init");
@@ -197,7 +197,7 @@ public class Passages : MonoBehaviour
         Transform cadreChevre = master.getSceneEnCours().Find("ImagePassagePrehistoire");
         if (cadreChevre)
         {
-            cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre") as Sprite;
+            cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre");
         }
         yield return new WaitForSeconds(1.1f);
 
@@ -225,7 +225,7 @@ public class Passages : MonoBehaviour
             Transform cadreChevre = master.getSceneEnCours().Find("ImagePassageRomain");
             if (cadreChevre)
             {
-                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre") as Sprite;
+                cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevre");
             }
 
             PlayerPrefs.SetString("SceneEnCours", "Romain_init");
@@ -266,7 +266,7 @@ public class Passages : MonoBehaviour
         Transform cadreChevre = master.getSceneEnCours().Find("ImagePassageVillage");
         if (cadreChevre)
         {
-            cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevreG") as Sprite;
+            cadreChevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevreG");
         }
 
         StartCoroutine(LoadAsync("Village"));

@@ -91,7 +91,7 @@ public class Pieces : MonoBehaviour
 
         // A purse already showing the "bourse-ouverte" sprite can be used again without holding
         // its piece.
-        bool isBourseOuverte = ((Transform)(master.getSceneEnCours().Find(idImage))).GetComponent<Image>().sprite.name == "bourse-ouverte";
+        bool isBourseOuverte = master.getSceneEnCours().Find(idImage).GetComponent<Image>().sprite.name == "bourse-ouverte";
 
         if (isInPanier || isBourseOuverte)
         {
@@ -119,7 +119,7 @@ public class Pieces : MonoBehaviour
 
         if (panier.inPanierSelect(int.Parse(idPiece)))
         {
-            (((Transform)(master.getSceneEnCours().Find(idObjet))).GetComponent<Image>()).sprite = Resources.Load<Sprite>(idPiece);
+            master.getSceneEnCours().Find(idObjet).GetComponent<Image>().sprite = Resources.Load<Sprite>(idPiece);
             PlayerPrefs.SetString(idObjet, idPiece);
 
 

@@ -18,12 +18,12 @@ public class RandomTraverser : MonoBehaviour
 
         anim = gameObject.GetComponent<Animator>();
 
-        anim.GetComponent<Animator>().enabled = false;
+        anim.enabled = false;
         anim.GetComponent<Image>().enabled = false;
         aleaY = 1;
         position = transform.position;
         transform.localScale = new Vector3(1, 1, 1);
-        master = canvas.gameObject.GetComponent<Master>();
+        master = canvas.GetComponent<Master>();
     }
 
     // Update is called once per frame
@@ -59,7 +59,7 @@ public class RandomTraverser : MonoBehaviour
             if (position.x < -100)
             {
                 activate = false;
-                anim.GetComponent<Animator>().enabled = false;
+                anim.enabled = false;
             }
 
 

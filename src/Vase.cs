@@ -38,7 +38,7 @@ public class Vase : MonoBehaviour
         string[] cut = id.Split('/');
         string name = cut[0];
         string nameVitrail = cut[1];
-        int amphore = (int.Parse(cut[2]));
+        int amphore = int.Parse(cut[2]);
 
         
 
@@ -51,7 +51,7 @@ public class Vase : MonoBehaviour
             {
                 for (int x = 2; x < cut.Length; x++)
                 {
-                    int ampho = (int.Parse(cut[x]));
+                    int ampho = int.Parse(cut[x]);
                     select = panier.inPanierSelect(ampho);
                     if (select)
                     { 
@@ -86,7 +86,7 @@ public class Vase : MonoBehaviour
        //. on recupere le nom de la ressource du vitrail.
         Transform ptrTrailIn = master.getSceneEnCours().Find(ImageVitrail);
        // The sprite name must be a number, since it is used as the basket item id.
-       int numVitrail = (int.Parse( ptrTrailIn.gameObject.GetComponent<Image>().sprite.name ));
+       int numVitrail = int.Parse( ptrTrailIn.gameObject.GetComponent<Image>().sprite.name );
       
        // on met en panier le vitrail.
        if( panier.setInPanier( numVitrail) ){
@@ -94,7 +94,7 @@ public class Vase : MonoBehaviour
             PlayerPrefs.SetInt( ImageVitrail, (int.Parse( ptrTrailIn.gameObject.GetComponent<Image>().sprite.name ))   );            
             
             // Doubled before the move so the glass appears enlarged on its way to the basket.
-            ptrTrailIn.transform.localScale = new Vector3(2,2,1); 
+            ptrTrailIn.localScale = new Vector3(2,2,1); 
 
             ptrTrailIn.GetComponent<moveToPanier>().launchMove = true;
 
@@ -115,7 +115,7 @@ public class Vase : MonoBehaviour
         // on controle les 4 emplacements d'ampho possible
         for (int i = 1 ; i < 5 ; i++ ){
             // si on trouve une image d'ampho modifié
-            if ( (PlayerPrefs.GetInt("Amphore"+i.ToString())) == 1 )
+            if ( PlayerPrefs.GetInt("Amphore"+i.ToString()) == 1 )
             {
                 // on retrouve l'ampho par son nom.
                 if( master ){
@@ -131,7 +131,7 @@ public class Vase : MonoBehaviour
                             amphore.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("60");
                             // Vitrail i is 0 until collected: glass is shown behind a turned
                             // amphora and hidden once it has been taken.
-                            if ( (PlayerPrefs.GetInt("Vitrail"+i.ToString()) ) == 0)
+                            if ( PlayerPrefs.GetInt("Vitrail"+i.ToString()) == 0)
                             {
                                 var vitrail =  master.getSceneEnCours().Find("Vitrail"+i.ToString());
                                 if(vitrail!= null){

@@ -169,7 +169,7 @@ public class carte : MonoBehaviour {
 				// A second path part marks a thumbnail that is shown but not enterable; the player
 				// gets message 15 instead.
 				if(split.Length > 1){
-					Affiche.message(15,this.transform.gameObject);
+					Affiche.message(15,this.gameObject);
 					return;
 				}
 				PlayerPrefs.SetString("SceneEnCours", split[0]);

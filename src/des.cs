@@ -250,12 +250,12 @@ public class des : MonoBehaviour
             }
                 GameObject panelDes = gameObject.transform.Find("Image_info").gameObject;
                 ScrollRect scrollView = panelDes.transform.Find("Scroll View").gameObject.GetComponent<ScrollRect>();
-                Transform content = scrollView.transform.Find("Viewport").transform.Find("Content").transform;
-                Transform text = content.transform.Find("Texte_info");
+                Transform content = scrollView.transform.Find("Viewport").Find("Content");
+                Transform text = content.Find("Texte_info");
                 // The text goes on the ScrollRect's content object, so that object must carry the
                 // Text component; the lookups above it are not used for the assignment.
                 scrollView.content.GetComponent<Text>().text = texte;
-                panelDes.gameObject.SetActive(true);
+                panelDes.SetActive(true);
             
         }
     }

@@ -77,7 +77,7 @@ public class fees : MonoBehaviour
             GameObject chevre = master.getSceneEnCours().Find("ImagePassageVillage").gameObject;
             if (chevre)
             {
-                chevre.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevreG");
+                chevre.GetComponent<Image>().sprite = Resources.Load<Sprite>("chevreG");
                 chevre.SetActive(true);
             }
         }

@@ -171,9 +171,9 @@ public class feu : MonoBehaviour
         {
             // feuCamp is read before the camp fire may be lit just below, so lighting it here does
             // not count until the next call.
-            bool ingredients = (PlayerPrefs.GetInt("Ingredients") == 1 ? true : false);
-            bool feuCamp = (PlayerPrefs.GetInt("FeuCamp") == 1 ? true : false);
-            bool eau = (PlayerPrefs.GetInt("Eau") == 1 ? true : false);
+            bool ingredients = PlayerPrefs.GetInt("Ingredients") == 1;
+            bool feuCamp = PlayerPrefs.GetInt("FeuCamp") == 1;
+            bool eau = PlayerPrefs.GetInt("Eau") == 1;
             string[] values;
             values = var.Split('/');
 

@@ -16,8 +16,8 @@ public class setSizeScreen : MonoBehaviour
             // handled below keeping their own scale.
             if(child.tag != "ImageFond" && child.tag != "ImageObjet" && child.tag != "ImageTonneau" && child.tag != "Image_puzzle")
             {
-                float x = ((Transform)child).transform.position.x;
-                float y = ((Transform)child).transform.position.y;
+                float x = child.position.x;
+                float y = child.position.y;
 
                 
 
@@ -27,10 +27,10 @@ public class setSizeScreen : MonoBehaviour
                 float pry = 1080.0f / y;
 
 
-                float ratiox = (float)Screen.width / 1920.0f;
-                float ratioy = (float)Screen.height / 1080.0f;
+                float ratiox = Screen.width / 1920.0f;
+                float ratioy = Screen.height / 1080.0f;
 
-                ((Transform)child).transform.position = new Vector3(Screen.width / prx, Screen.height / pry, 0);
+                child.position = new Vector3(Screen.width / prx, Screen.height / pry, 0);
 
                 // Dial, cannonball and button children scale uniformly by the width ratio so they
                 // are not distorted on non-16:9 screens.
@@ -39,26 +39,26 @@ public class setSizeScreen : MonoBehaviour
                     ratioy = ratiox;
                 }
 
-                ((Transform)child).transform.localScale = new Vector3(ratiox, ratioy, 1.0f);
+                child.localScale = new Vector3(ratiox, ratioy, 1.0f);
 
             }
 
             if (child.tag == "Image_puzzle")
             {
-                float x = ((Transform)child).transform.position.x;
-                float y = ((Transform)child).transform.position.y;
+                float x = child.position.x;
+                float y = child.position.y;
 
                 float prx = 1920.0f / x;
                 float pry = 1080.0f / y;
 
                 // Multiplies the existing scale instead of replacing it; e.g. scale 0.5 at 2560
                 // wide becomes 0.5 * 1.333 = 0.667.
-                float ratiox = ((float)Screen.width / 1920.0f)* ((Transform)child).transform.localScale.x;
-                float ratioy = ((float)Screen.height / 1080.0f)* ((Transform)child).transform.localScale.y;
+                float ratiox = (Screen.width / 1920.0f)* child.localScale.x;
+                float ratioy = (Screen.height / 1080.0f)* child.localScale.y;
 
-                ((Transform)child).transform.position = new Vector3(Screen.width / prx, Screen.height / pry, 0);
+                child.position = new Vector3(Screen.width / prx, Screen.height / pry, 0);
 
-                ((Transform)child).transform.localScale = new Vector3(ratiox, ratioy, 1.0f);
+                child.localScale = new Vector3(ratiox, ratioy, 1.0f);
 
             }
 
