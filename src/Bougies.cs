@@ -78,10 +78,8 @@ public class Bougies : MonoBehaviour {
 			// Expects "item/sprite/imageName/objectToShow"; with fewer than four parts nothing
 			// changes and the flag is not set.
 			if(split.Length > 3){
-				string name = split[2];
-				master.getSceneEnCours().Find(name).GetComponent<Image>().sprite = Resources.Load<Sprite>(split[1]);
-				name = split[3];
-				master.getSceneEnCours().Find(name).gameObject.SetActive(true);
+				master.getSceneEnCours().Find(split[2]).GetComponent<Image>().sprite = Resources.Load<Sprite>(split[1]);
+				master.getSceneEnCours().Find(split[3]).gameObject.SetActive(true);
 				PlayerPrefs.SetInt( "Grotte_claire", 1);
 			}
 		}
@@ -98,8 +96,7 @@ public class Bougies : MonoBehaviour {
 			// parameter.
 			bool bougie = panier.getObject(numBougie.ToString());
 			if(bougie){
-				string name = split[1];
-				master.getSceneEnCours().Find(name).GetComponent<moveToPanier>().launchMove = true;
+				master.getSceneEnCours().Find(split[1]).GetComponent<moveToPanier>().launchMove = true;
 				PlayerPrefs.SetInt( "Graines", 27);
 				panier.showPanier(true);
 			}

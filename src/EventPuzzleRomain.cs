@@ -139,8 +139,7 @@ public class EventPuzzleRomain : MonoBehaviour
 
                 // swap
                 Vector3 tmp = pieceArrivee.position;
-                Vector3 tmp2 = pieceDepart.position;
-                pieceArrivee.position = tmp2;
+                pieceArrivee.position = pieceDepart.position;
                 pieceDepart.position = tmp;
 
                 if(testOk()){

@@ -262,36 +262,35 @@ public class Main : MonoBehaviour
             myScroll.content.GetComponent<Text>().text = txt;
             // Value 1 puts the vertical scrollbar at the top.
             myScroll.verticalScrollbar.value = 1;
-            Transform PanelDialogueInfo = transform.Find("PanelInfo");
             // "GO" is the intro: offers a choice (messages 14 and 15) until hell is unlocked, then
             // only an Ok button. "Aide" is help with just Ok.
             if (Scene == "GO")
             {
                 if (transform.Find("ImageEnfer").gameObject.GetComponent<Image>().sprite.name == "btn-vierge")
                 {
-                    PanelDialogueInfo.Find("ButtonKO").gameObject.SetActive(true);
-                    PanelDialogueInfo.Find("ButtonOK").gameObject.SetActive(true);
-                    PanelDialogueInfo.Find("ButtonOK").Find("Text").gameObject.GetComponent<Text>().text = GetMessage(14);
-                    PanelDialogueInfo.Find("ButtonKO").Find("Text").gameObject.GetComponent<Text>().text = GetMessage(15);
+                    PanelInfo.Find("ButtonKO").gameObject.SetActive(true);
+                    PanelInfo.Find("ButtonOK").gameObject.SetActive(true);
+                    PanelInfo.Find("ButtonOK").Find("Text").gameObject.GetComponent<Text>().text = GetMessage(14);
+                    PanelInfo.Find("ButtonKO").Find("Text").gameObject.GetComponent<Text>().text = GetMessage(15);
                 }
                 else
                 {
-                    PanelDialogueInfo.Find("ButtonOK").gameObject.SetActive(false);
-                    PanelDialogueInfo.Find("ButtonKO").gameObject.SetActive(true);
-                    PanelDialogueInfo.Find("ButtonKO").Find("Text").gameObject.GetComponent<Text>().text = "Ok";
+                    PanelInfo.Find("ButtonOK").gameObject.SetActive(false);
+                    PanelInfo.Find("ButtonKO").gameObject.SetActive(true);
+                    PanelInfo.Find("ButtonKO").Find("Text").gameObject.GetComponent<Text>().text = "Ok";
                 }
 
             }
             else if (Scene == "Aide")
             {
-                PanelDialogueInfo.Find("ButtonKO").gameObject.SetActive(true);
-                PanelDialogueInfo.Find("ButtonOK").gameObject.SetActive(false);
-                PanelDialogueInfo.Find("ButtonKO").Find("Text").gameObject.GetComponent<Text>().text = "Ok";
+                PanelInfo.Find("ButtonKO").gameObject.SetActive(true);
+                PanelInfo.Find("ButtonOK").gameObject.SetActive(false);
+                PanelInfo.Find("ButtonKO").Find("Text").gameObject.GetComponent<Text>().text = "Ok";
             }
             else
             {
-                PanelDialogueInfo.Find("ButtonOK").gameObject.SetActive(true);
-                PanelDialogueInfo.Find("ButtonKO").gameObject.SetActive(true);
+                PanelInfo.Find("ButtonOK").gameObject.SetActive(true);
+                PanelInfo.Find("ButtonKO").gameObject.SetActive(true);
             }
         }
     }
@@ -311,8 +310,7 @@ public class Main : MonoBehaviour
             Transform EnferTrans = transform.Find("ImageEnfer");
             if (EnferTrans.gameObject.GetComponent<Image>().sprite.name == "btn-vierge")
             {
-                GameObject firstEnfer = transform.Find("ImageEnfer").gameObject;
-                firstEnfer.GetComponent<Image>().sprite = Resources.Load<Sprite>("btn-enfer");
+                EnferTrans.GetComponent<Image>().sprite = Resources.Load<Sprite>("btn-enfer");
                 PlayerPrefs.SetInt("enabledEnfer", 1);
                 StartCoroutine(showInfoWait());
             }

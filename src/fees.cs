@@ -40,8 +40,7 @@ public class fees : MonoBehaviour
     /// </summary>
     public void clic(string var)
     {
-        string[] values;
-        values = var.Split('/');
+        string[] values = var.Split('/');
 
         int i = int.Parse(values[0]);
         string text = values[1];

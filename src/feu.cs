@@ -76,9 +76,7 @@ public class feu : MonoBehaviour
     /// </summary>
     public void Feu2Camp(string var)
     {
-        string[] values;
-        values = var.Split('/');
-        string i = values[0];
+        string[] values = var.Split('/');
         string text = values[1];
         bool trouve = false;
 
@@ -127,9 +125,7 @@ public class feu : MonoBehaviour
     /// </summary>
     public void gestionTrepied(string var)
     {
-        string[] values;
-        values = var.Split('/');
-        string i = values[0];
+        string[] values = var.Split('/');
         string text = values[1];
 
         if (panier.inPanierSelect(Int32.Parse(text)))
@@ -174,8 +170,6 @@ public class feu : MonoBehaviour
             bool ingredients = PlayerPrefs.GetInt("Ingredients") == 1;
             bool feuCamp = PlayerPrefs.GetInt("FeuCamp") == 1;
             bool eau = PlayerPrefs.GetInt("Eau") == 1;
-            string[] values;
-            values = var.Split('/');
 
             if (panier.inPanierSelect(68) && panier.inPanierSelect(38) && PlayerPrefs.GetInt("FeuCamp") == 0)
             {
