@@ -91,11 +91,11 @@ public class Bougies : MonoBehaviour {
 	public void getGraines(string parametres){
 		string[] split = parametres.Split('/');
 		if(split.Length > 1){
-			int numBougie = int.Parse(split[0]);
+			int numGraines = int.Parse(split[0]);
 			// Seeds are only taken when the basket accepts the item numbered by the first
 			// parameter.
-			bool bougie = panier.getObject(numBougie.ToString());
-			if(bougie){
+			bool grainesPrises = panier.getObject(numGraines.ToString());
+			if(grainesPrises){
 				master.getSceneEnCours().Find(split[1]).GetComponent<moveToPanier>().launchMove = true;
 				PlayerPrefs.SetInt( "Graines", 27);
 				panier.showPanier(true);

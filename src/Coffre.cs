@@ -118,27 +118,27 @@ public class Coffre : MonoBehaviour {
 		// otherwise open with the pedestal enabled.
 		for(int i = 1; i < 5; i++){
 			if(PlayerPrefs.GetInt("Coffre" +i) == 1){
-				Transform imageOuvert = master.getSceneEnCours().Find("Coffre" +i);
-				if(imageOuvert!=null){
-					imageOuvert.gameObject.SetActive(false);
+				Transform imageFerme = master.getSceneEnCours().Find("Coffre" +i);
+				if(imageFerme!=null){
+					imageFerme.gameObject.SetActive(false);
 					if(PlayerPrefs.GetInt("Blason"+ i) != 0 ){
-						Transform imageFerme = master.getSceneEnCours().Find("Coffre" +i+"Ouvert");
-						if(imageFerme!=null){
-							imageFerme.gameObject.SetActive(false);
+						Transform imageOuvert = master.getSceneEnCours().Find("Coffre" +i+"Ouvert");
+						if(imageOuvert!=null){
+							imageOuvert.gameObject.SetActive(false);
 						}
-						Transform imageFermeVide = master.getSceneEnCours().Find("Coffre" +i+"OuvertVide");
-						if(imageFermeVide!=null){
-							imageFermeVide.gameObject.SetActive(true);
+						Transform imageOuvertVide = master.getSceneEnCours().Find("Coffre" +i+"OuvertVide");
+						if(imageOuvertVide!=null){
+							imageOuvertVide.gameObject.SetActive(true);
 						}
 					}
 					else{
-						Transform imageFerme = master.getSceneEnCours().Find("Coffre" +i+"Ouvert");
-						if(imageFerme!=null){
-							imageFerme.gameObject.SetActive(true);
+						Transform imageOuvert = master.getSceneEnCours().Find("Coffre" +i+"Ouvert");
+						if(imageOuvert!=null){
+							imageOuvert.gameObject.SetActive(true);
 						}
-						Transform imageFermeVide = master.getSceneEnCours().Find("Coffre" +i+"OuvertVide");
-						if(imageFermeVide!=null){
-							imageFermeVide.gameObject.SetActive(false);
+						Transform imageOuvertVide = master.getSceneEnCours().Find("Coffre" +i+"OuvertVide");
+						if(imageOuvertVide!=null){
+							imageOuvertVide.gameObject.SetActive(false);
 						}
 						Transform socle = master.getSceneEnCours().Find("Blason"+i);
 						if(socle!=null){
@@ -150,8 +150,8 @@ public class Coffre : MonoBehaviour {
 		}
 	}
 
-	public void gestionSocleBlason(string var){
-		string[] split = var.Split('/');
+	public void gestionSocleBlason(string parametres){
+		string[] split = parametres.Split('/');
 		string numSelect = split[0];
 		string nameSocle = split[1];
 		// A filled pedestal ignores further clicks.

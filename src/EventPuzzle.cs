@@ -91,13 +91,13 @@ public class EventPuzzle : MonoBehaviour
 
     public void clickPiece(string img){
         Debug.Log(img);
-        Transform find = this.transform.Find(img);
+        Transform piece = this.transform.Find(img);
         // Clicks alternate: the first of a pair picks the departure piece, and the second picks
         // the arrival and swaps.
         clickArrivee = !clickArrivee;
         
         if(clickArrivee){
-            pieceArrivee = find;
+            pieceArrivee = piece;
             // An unknown name, or clicking the same piece twice, uses up the pair without a swap.
             if(pieceDepart != null && pieceArrivee != null && pieceArrivee != pieceDepart){
 
@@ -125,7 +125,7 @@ public class EventPuzzle : MonoBehaviour
 
             }
         }else{
-            pieceDepart = find;
+            pieceDepart = piece;
         }
     }
 

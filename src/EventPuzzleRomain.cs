@@ -128,13 +128,13 @@ public class EventPuzzleRomain : MonoBehaviour
         if(this.vignette == "3050" && PlayerPrefs.GetInt("BasRelief4") != 0){
             return;
         }
-        Transform find = this.transform.Find(img);
+        Transform piece = this.transform.Find(img);
         // Odd clicks pick the departure piece, and even clicks pick the arrival and swap. A
         // missing or repeated piece wastes the pair.
         clickArrivee = !clickArrivee;
         
         if(clickArrivee){
-            pieceArrivee = find;
+            pieceArrivee = piece;
             if(pieceDepart != null && pieceArrivee != null && pieceArrivee != pieceDepart){
 
                 // swap
@@ -178,7 +178,7 @@ public class EventPuzzleRomain : MonoBehaviour
 
             }
         }else{
-            pieceDepart = find;
+            pieceDepart = piece;
         }
     }
 

@@ -319,8 +319,8 @@ public class Main : MonoBehaviour
         {
             // Clearing the current scene makes the chapter start at its entry scene.
             PlayerPrefs.SetString("SceneEnCours", "");
-            GameObject l1 = transform.Find("Loading").gameObject;
-            l1.SetActive(true);
+            GameObject loading = transform.Find("Loading").gameObject;
+            loading.SetActive(true);
             StartCoroutine(LoadAsync(SceneALancer));
         }
 

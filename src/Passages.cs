@@ -32,10 +32,10 @@ public class Passages : MonoBehaviour
     /// </summary>
     public void TestOcculus()
     {
-        int i = PlayerPrefs.GetInt("Image_lion_st_marc");
-        int j = PlayerPrefs.GetInt("Image_aigle_st_jean");
-        int k = PlayerPrefs.GetInt("Image_taureau_st_luc");
-        int l = PlayerPrefs.GetInt("Image_ange_st_matthieu");
+        int lion = PlayerPrefs.GetInt("Image_lion_st_marc");
+        int aigle = PlayerPrefs.GetInt("Image_aigle_st_jean");
+        int taureau = PlayerPrefs.GetInt("Image_taureau_st_luc");
+        int ange = PlayerPrefs.GetInt("Image_ange_st_matthieu");
 
 
         // Starts true and is cleared by any flag that is not exactly 1, so a missing key (read as
@@ -47,7 +47,7 @@ public class Passages : MonoBehaviour
         Transform objtaureau;
         Transform objange;
 
-        if (i == 1)
+        if (lion == 1)
         {
             // Lookups go through the current scene root; an image absent from it is skipped, but
             // its flag still counts toward fin.
@@ -60,7 +60,7 @@ public class Passages : MonoBehaviour
         {
             fin = false;
         }
-        if (j == 1)
+        if (aigle == 1)
         {
             objaigle = master.getSceneEnCours().Find("Image_aigle_st_jean");
             if (objaigle)
@@ -72,7 +72,7 @@ public class Passages : MonoBehaviour
         {
             fin = false;
         }
-        if (k == 1)
+        if (taureau == 1)
         {
             objtaureau = master.getSceneEnCours().Find("Image_taureau_st_luc");
             if (objtaureau)
@@ -84,7 +84,7 @@ public class Passages : MonoBehaviour
         {
             fin = false;
         }
-        if (l == 1)
+        if (ange == 1)
         {
             objange = master.getSceneEnCours().Find("Image_ange_st_matthieu");
             if (objange)

@@ -18,26 +18,26 @@ public static class Preferences
     /// </summary>
     public static bool inPanier(int id)
     {
-        bool p = false;
+        bool trouve = false;
         // GetInt returns 0 for a missing key, so before init has run every slot reads as empty and
         // unselected, and the method returns false for any id.
         if (PlayerPrefs.GetInt("objet1") == id && PlayerPrefs.GetInt("objet1Select") == 1)
         {
-            p = true;
+            trouve = true;
         }
         if (PlayerPrefs.GetInt("objet2") == id && PlayerPrefs.GetInt("objet2Select") == 1)
         {
-            p = true;
+            trouve = true;
         }
         if (PlayerPrefs.GetInt("objet3") == id && PlayerPrefs.GetInt("objet3Select") == 1)
         {
-            p = true;
+            trouve = true;
         }
         if (PlayerPrefs.GetInt("objet4") == id && PlayerPrefs.GetInt("objet4Select") == 1)
         {
-            p = true;
+            trouve = true;
         }
-        return p;
+        return trouve;
     }
 
     /// <summary>

@@ -48,9 +48,9 @@ public class Statues : MonoBehaviour
         string nomObjet = cut[1];
 
         // On verifie si l'objet est dans le panier.
-        bool test = panier.inPanierSelect(int.Parse(nomObjet)) ;        
+        bool isInPanier = panier.inPanierSelect(int.Parse(nomObjet)) ;        
         // On success the slot stores the item id as text, so "0" in that key means an empty slot.
-        if (test)
+        if (isInPanier)
         {
             // on remplace la seconde image du portique par la statue recupérée avec l'objet qui etait dans le panier. on stocke cette reference dans Player prefs.
             master.getSceneEnCours().Find(statue).GetComponent<Image>().sprite = Resources.Load<Sprite>(nomObjet);
@@ -83,11 +83,11 @@ public class Statues : MonoBehaviour
         else
         {
             
-            string test2 = PlayerPrefs.GetString(statue);
-            Debug.Log(test2);
+            string statuePosee = PlayerPrefs.GetString(statue);
+            Debug.Log(statuePosee);
             // The slot already holds a statue, so a different message is shown than for a missing
             // item.
-            if (test2 != "0") 
+            if (statuePosee != "0") 
             {
                 Affiche.message(18, gameObject); 
             }

@@ -84,19 +84,19 @@ public class Vase : MonoBehaviour
 
     public void setVitrailInTresor(string ImageVitrail){
        //. on recupere le nom de la ressource du vitrail.
-        Transform ptrTrailIn = master.getSceneEnCours().Find(ImageVitrail);
+        Transform vitrail = master.getSceneEnCours().Find(ImageVitrail);
        // The sprite name must be a number, since it is used as the basket item id.
-       int numVitrail = int.Parse( ptrTrailIn.gameObject.GetComponent<Image>().sprite.name );
+       int numVitrail = int.Parse( vitrail.gameObject.GetComponent<Image>().sprite.name );
       
        // on met en panier le vitrail.
        if( panier.setInPanier( numVitrail) ){
             // On stocke ce qui a ete mis en panier dans le player pref.
-            PlayerPrefs.SetInt( ImageVitrail, (int.Parse( ptrTrailIn.gameObject.GetComponent<Image>().sprite.name ))   );            
+            PlayerPrefs.SetInt( ImageVitrail, (int.Parse( vitrail.gameObject.GetComponent<Image>().sprite.name ))   );            
             
             // Doubled before the move so the glass appears enlarged on its way to the basket.
-            ptrTrailIn.localScale = new Vector3(2,2,1); 
+            vitrail.localScale = new Vector3(2,2,1); 
 
-            ptrTrailIn.GetComponent<moveToPanier>().launchMove = true;
+            vitrail.GetComponent<moveToPanier>().launchMove = true;
 
             StartCoroutine(showPanierWait());
         } 

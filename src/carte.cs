@@ -163,8 +163,8 @@ public class carte : MonoBehaviour {
 		// loads.
 		if(Mathf.Abs(positionDown.x - positionUp.x) < 10 && Mathf.Abs(positionDown.y - positionUp.y) < 10 ){
 			string[] split = scene.Split('/');
-			Transform parent = this.transform.Find(split[0]);
-			if(parent != null && parent.GetComponent<Image>().color == Color.white){
+			Transform vignette = this.transform.Find(split[0]);
+			if(vignette != null && vignette.GetComponent<Image>().color == Color.white){
 				// A second path part marks a thumbnail that is shown but not enterable; the player
 				// gets message 15 instead.
 				if(split.Length > 1){

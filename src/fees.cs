@@ -35,12 +35,12 @@ public class fees : MonoBehaviour
     }
 
     /// <summary>
-    /// var is "wheelIndex/textObjectName", e.g. "2/Num3" advances wheel 2 and updates that label;
-    /// the index must be 0 to 5.
+    /// parametres is "wheelIndex/textObjectName", e.g. "2/Num3" advances wheel 2 and updates that
+    /// label; the index must be 0 to 5.
     /// </summary>
-    public void clic(string var)
+    public void clic(string parametres)
     {
-        string[] values = var.Split('/');
+        string[] values = parametres.Split('/');
 
         int i = int.Parse(values[0]);
         string text = values[1];

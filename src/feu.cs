@@ -72,11 +72,12 @@ public class feu : MonoBehaviour
     }
 
     /// <summary>
-    /// var is "index/particleName"; only the name is used, to find the particle effect to play.
+    /// parametres is "index/particleName"; only the name is used, to find the particle effect to
+    /// play.
     /// </summary>
-    public void Feu2Camp(string var)
+    public void Feu2Camp(string parametres)
     {
-        string[] values = var.Split('/');
+        string[] values = parametres.Split('/');
         string text = values[1];
         bool trouve = false;
 
@@ -120,12 +121,12 @@ public class feu : MonoBehaviour
     }
 
     /// <summary>
-    /// var is "index/itemId"; the second part must parse as an int or Int32.Parse throws. Only item
-    /// 74 is removed from the basket, whatever id was passed.
+    /// parametres is "index/itemId"; the second part must parse as an int or Int32.Parse throws. Only
+    /// item 74 is removed from the basket, whatever id was passed.
     /// </summary>
-    public void gestionTrepied(string var)
+    public void gestionTrepied(string parametres)
     {
-        string[] values = var.Split('/');
+        string[] values = parametres.Split('/');
         string text = values[1];
 
         if (panier.inPanierSelect(Int32.Parse(text)))
@@ -161,7 +162,7 @@ public class feu : MonoBehaviour
     /// "Eau"), then camp fire, then items 51 and 124 give the potion (128). Nothing happens once
     /// "Potion" is 1.
     /// </summary>
-    public void gestionChaudron(string var)
+    public void gestionChaudron(string parametres)
     {
         if (PlayerPrefs.GetInt("Potion") == 0)
         {
@@ -240,9 +241,9 @@ public class feu : MonoBehaviour
                             {
                                 panier.razPanier(51);
                                 panier.razPanier(124);
-                                Component fiole3 = master.getSceneEnCours().Find("Image_fiole");
-                                fiole3.gameObject.GetComponent<Image>().enabled = true;
-                                fiole3.gameObject.GetComponent<moveToPanier>().launchMove = true;
+                                Transform imageFiole = master.getSceneEnCours().Find("Image_fiole");
+                                imageFiole.gameObject.GetComponent<Image>().enabled = true;
+                                imageFiole.gameObject.GetComponent<moveToPanier>().launchMove = true;
                                 panier.setInPanier(128);
                                 panier.showWaitPanier();
                                 PlayerPrefs.SetInt("Potion", 1);

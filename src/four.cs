@@ -38,23 +38,23 @@ public class four : MonoBehaviour
         // and MoveTowards never overshoots, so the equality test below is eventually met.
         if(translate)
         {
-            Transform pt = master.getSceneEnCours().Find("ImageFabricationPate"); 
-            Transform ft = master.getSceneEnCours().Find("ImageFagotBois");
+            Transform pate = master.getSceneEnCours().Find("ImageFabricationPate"); 
+            Transform fagot = master.getSceneEnCours().Find("ImageFagotBois");
             // Move our position a step closer to the target.
             float step =  500 * Time.deltaTime; // calculate distance to move
             // Only the plate is checked; the wood transform is dereferenced as if it always exists
             // alongside it.
-            if(pt)
+            if(pate)
             {
-                pt.position = Vector3.MoveTowards(pt.position, ft.position, step);
-                if(pt.position==ft.position)
+                pate.position = Vector3.MoveTowards(pate.position, fagot.position, step);
+                if(pate.position==fagot.position)
                 {
                 // On arrival the plate is emptied and the oven shows the dough sprite, then "Four"
                 // becomes 3 so the next oven click starts baking.
-                pt.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("0");
+                pate.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("0");
                 //Sprite bois cuisson bois
-                ft.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("12"); 
-                ft.gameObject.GetComponent<Image>().color = Color.white;
+                fagot.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("12"); 
+                fagot.gameObject.GetComponent<Image>().color = Color.white;
 				PlayerPrefs.SetInt("FourAssiette",1); 
                 PlayerPrefs.SetInt("Four",3); 
                 translate=false;
@@ -72,37 +72,37 @@ public class four : MonoBehaviour
     /// </summary>
     public void GestionFour()
     {
-        Transform fb = master.getSceneEnCours().Find("ImageFagotBois"); 
+        Transform fagot = master.getSceneEnCours().Find("ImageFagotBois"); 
         // Lighting needs item 38 selected (or already used, remembered by "Fagot") plus item 68;
         // messages 44 and 45 report having none or only one of the two.
         if(PlayerPrefs.GetInt("Four")==0)
         {
-            int ctrlUltimateFour = 0;
+            int total = 0;
             if(panier.inPanierSelect(38) || PlayerPrefs.GetInt("Fagot")==1)
             {
-                ctrlUltimateFour++;
+                total++;
                 // Remembering item 38 lets the player come back with only item 68 later.
                 PlayerPrefs.SetInt("Fagot",1);
             }
             if(panier.inPanierSelect(68))
             {
-                ctrlUltimateFour++;
+                total++;
             }
-            if(ctrlUltimateFour==0)
+            if(total==0)
             {
                 Affiche.message(44,gameObject);
             }
-            if(ctrlUltimateFour==1)
+            if(total==1)
             {
                 Affiche.message(45,gameObject);
             }
-            if(ctrlUltimateFour==2)
+            if(total==2)
             {
 
 
-                fb.gameObject.GetComponent<Image>().color = Color.white;
-                fb.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("fagot-bois");
-                fb.gameObject.GetComponent<Image>().enabled=true;
+                fagot.gameObject.GetComponent<Image>().color = Color.white;
+                fagot.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("fagot-bois");
+                fagot.gameObject.GetComponent<Image>().enabled=true;
                 master.getSceneEnCours().Find("UIParticleFeu1").GetComponent<UIParticleSystem>().Play();
                 master.getSceneEnCours().Find("UIParticleFeu2").GetComponent<UIParticleSystem>().Play();
                 master.getSceneEnCours().Find("UIParticleFeu3").GetComponent<UIParticleSystem>().Play();
@@ -143,7 +143,7 @@ public class four : MonoBehaviour
          // message 53 and the counter resets.
          if(PlayerPrefs.GetInt("Four")==2)
         {
-            fb.gameObject.GetComponent<Image>().color = Color.grey;
+            fagot.gameObject.GetComponent<Image>().color = Color.grey;
              if(nbVisuFourChaud==0)
             {
                 Affiche.message(50,gameObject);
@@ -179,17 +179,17 @@ public class four : MonoBehaviour
             if(nbVisuFourFlamme==1)
             {
                 Affiche.message(47,gameObject);
-                fb.gameObject.GetComponent<Image>().color = Color.grey;
+                fagot.gameObject.GetComponent<Image>().color = Color.grey;
             }
             if(nbVisuFourFlamme==2)
             {
                 Affiche.message(48,gameObject);
-                fb.gameObject.GetComponent<Image>().color = Color.black;
+                fagot.gameObject.GetComponent<Image>().color = Color.black;
             }
             if(nbVisuFourFlamme==3)
             {
-                fb.gameObject.GetComponent<Image>().color = Color.grey;
-                fb.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("0");
+                fagot.gameObject.GetComponent<Image>().color = Color.grey;
+                fagot.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("0");
 
                 //Remove particule feu
                 master.getSceneEnCours().Find("UIParticleFeu1").GetComponent<UIParticleSystem>().Stop();
@@ -212,26 +212,26 @@ public class four : MonoBehaviour
             if(nbVisuFourCuisson == 0)
             {
                 Affiche.message(67,gameObject);
-                fb.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12_1"); 
+                fagot.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12_1"); 
 
             }
              if(nbVisuFourCuisson == 1)
             {
                 Affiche.message(68,gameObject);
-                fb.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12_2"); 
+                fagot.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12_2"); 
             }
              if(nbVisuFourCuisson == 2)
             {
                 Affiche.message(69,gameObject);
-                fb.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12_3"); 
+                fagot.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12_3"); 
             }
              if(nbVisuFourCuisson == 3)
             {
                 if(!panier.isFull())
                 {
-                    fb.gameObject.GetComponent<Image>().color = Color.white;
-                    fb.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("4000"); 
-                    fb.gameObject.GetComponent<moveToPanier>().launchMove = true;
+                    fagot.gameObject.GetComponent<Image>().color = Color.white;
+                    fagot.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("4000"); 
+                    fagot.gameObject.GetComponent<moveToPanier>().launchMove = true;
                     panier.setInPanier(4000);
                     panier.showWaitPanier();
                     PlayerPrefs.SetInt("Farine",4000);
@@ -275,13 +275,13 @@ public class four : MonoBehaviour
                 nbChoixMessagePate = 2;
             }
             
-            Transform ft = master.getSceneEnCours().Find("ImageFabricationPate");   
-            if(ft.gameObject.GetComponent<Image>().sprite.name == "0")
+            Transform pate = master.getSceneEnCours().Find("ImageFabricationPate");   
+            if(pate.gameObject.GetComponent<Image>().sprite.name == "0")
             {
                 Affiche.message(61+nbChoixMessagePate,gameObject);
                 if(panier.inPanierSelect(46))
                 {
-                    ft.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("46");   
+                    pate.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("46");   
                     panier.razPanier(46);
                     panier.showPanier(true);
                     PlayerPrefs.SetInt("FourAssiette",46);
@@ -289,13 +289,13 @@ public class four : MonoBehaviour
             }
             // Not an else-if: a bowl placed in the block above is examined in the same click and
             // gives message 65 unless the ingredients are also selected.
-            if(ft.gameObject.GetComponent<Image>().sprite.name == "46")
+            if(pate.gameObject.GetComponent<Image>().sprite.name == "46")
             {
                 // Item 123 is required but not removed from the basket, unlike 34 and 45.
                 if(panier.inPanierSelect(123)&&panier.inPanierSelect(34)&&panier.inPanierSelect(45))
                 {
                     Affiche.message(72,gameObject);
-                    ft.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12");
+                    pate.gameObject.GetComponent<Image>().sprite =  Resources.Load<Sprite>("12");
                     panier.razPanier(34);
                     panier.razPanier(45);
                     panier.showPanier(true);
@@ -311,7 +311,7 @@ public class four : MonoBehaviour
                 }
             }
 
-            if(ft.gameObject.GetComponent<Image>().sprite.name == "12")
+            if(pate.gameObject.GetComponent<Image>().sprite.name == "12")
             {
                 // The dough only goes in when the oven is hot (2); stage 0 and 1 give messages 74
                 // and 75.
