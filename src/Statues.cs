@@ -124,10 +124,10 @@ public class Statues : MonoBehaviour
             // The mason bucket is animated toward the basket before the basket contents change.
             master.getSceneEnCours().Find("ImageSeauMaçon").gameObject.GetComponent<moveToPanier>().launchMove = true;
             // The four checked items, 121, 101, 102 and 40, are taken.
-            panier.razPanier(101);
-            panier.razPanier(102);
-            panier.razPanier(121);
-            panier.razPanier(40);
+            panier.razPanier(fer);
+            panier.razPanier(clou);
+            panier.razPanier(poud);
+            panier.razPanier(euro);
             panier.setInPanier(119);
             panier.showWaitPanier();
         }
@@ -161,8 +161,8 @@ public class Statues : MonoBehaviour
                 var ImageCordeSeau2 = master.getSceneEnCours().Find("ImageCordeSeau2");
                 ImageCordeSeau2.gameObject.GetComponent<Image>().enabled=true;
                 ImageCordeSeau2.gameObject.GetComponent<moveToPanier>().launchMove = true;
-                panier.razPanier(118);
-                panier.razPanier(9);
+                panier.razPanier(unbras);
+                panier.razPanier(corde);
                 // Items 118 and 9 are taken and item 40 is given, the same id the mortar recipe
                 // uses.
                 panier.setInPanier(40);

@@ -91,7 +91,7 @@ public class Vase : MonoBehaviour
        // on met en panier le vitrail.
        if( panier.setInPanier( numVitrail) ){
             // On stocke ce qui a ete mis en panier dans le player pref.
-            PlayerPrefs.SetInt( ImageVitrail, (int.Parse( vitrail.gameObject.GetComponent<Image>().sprite.name ))   );            
+            PlayerPrefs.SetInt( ImageVitrail, numVitrail );            
             
             // Doubled before the move so the glass appears enlarged on its way to the basket.
             vitrail.localScale = new Vector3(2,2,1); 

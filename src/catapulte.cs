@@ -16,9 +16,8 @@ public class catapulte : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(PlayerPrefs.GetInt( "Catapulte" ) == 0){
-			// 57.29578 is degrees per radian, applied to the quaternion's z component, not a true
-			// Euler angle.
-			float angleZ = 57.29578f * 1 * this.transform.rotation.z;
+			// Degrees per radian, applied to the quaternion's z component, not a true Euler angle.
+			float angleZ = Mathf.Rad2Deg * this.transform.rotation.z;
 			Debug.Log(angleZ);
 			if(launchRotate){
 					
