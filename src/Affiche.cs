@@ -63,37 +63,34 @@ public static class Affiche
 
         if (id > 0)
         {
-            string str = "";
-
             Objet objet = transform.GetComponent<JsonReader>().objets.itemsObjets.Find(x => x.id == id);
            
             if (objet != null)
             { 
                 if (currLanguage == "FR")
                 {
-                    str = objet.nom_fr;
+                    txt = objet.nom_fr;
                 }
                 if (currLanguage == "EN")
                 {
-                    str = objet.nom_en;
+                    txt = objet.nom_en;
                 }
                 if (currLanguage == "IT")
                 {
-                    str = objet.nom_it;
+                    txt = objet.nom_it;
                 }
                 if (currLanguage == "SP")
                 {
-                    str = objet.nom_sp;
+                    txt = objet.nom_sp;
                 }
                 if (currLanguage == "GE")
                 {
-                    str = objet.nom_de;
+                    txt = objet.nom_de;
                 }
                 if (currLanguage == "NE")
                 {
-                    str = objet.nom_ne;
+                    txt = objet.nom_ne;
                 }
-                txt= str;
             }
 
         }
@@ -113,38 +110,35 @@ public static class Affiche
 
         if (id > 0)
         {
-            string str = "";
-
             Message message = objet.GetComponent<JsonReader>().messages.itemsMessages.Find(x => x.id == id);
 
             if (message != null)
             {
                 if (currLanguage == "FR")
                 {
-                    str = message.txt_fr;
+                    txt = message.txt_fr;
                 }
                 if (currLanguage == "EN")
                 {
-                    str = message.txt_en;
+                    txt = message.txt_en;
                 }
                 if (currLanguage == "IT")
                 {
-                    str = message.txt_it;
+                    txt = message.txt_it;
                 }
                 if (currLanguage == "SP")
                 {
-                    str = message.txt_sp;
+                    txt = message.txt_sp;
                 }
                 if (currLanguage == "GE")
                 {
-                    str = message.txt_ge;
+                    txt = message.txt_ge;
                 }
                 if (currLanguage == "NE")
                 {
-                    str = message.txt_ne;
+                    txt = message.txt_ne;
 
                 }
-                txt = str;
             }
 
 
