@@ -41,8 +41,8 @@ public class RandomTraverser : MonoBehaviour
 
             // Scales a 555 threshold on a 1920-wide reference to the current width; integer math
             // truncates, e.g. width 1280 gives 370.
-            int valeur = 555 * Screen.width / 1920;
-            if (position.x < valeur)
+            int seuil = 555 * Screen.width / 1920;
+            if (position.x < seuil)
             {
                 Transform plume = master.getSceneEnCours().Find("ImagePlume");
                 // The plume's own flag makes the feather drop once, though this runs every frame
